@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Coin that reveals itself and plays its own animation.
+/// </summary>
+public class CoinsAnimationScriptFF : MonoBehaviour {
+
+    public CoinsAnimationManagerFF coinsAnimationManagerff;
+
+    public GameObject coinsBar;
+
+	// Use this for initialization
+	void Start () {
+
+	}
+
+    public void runAnimationOfCoins()
+    {
+        transform.gameObject.SetActive(true);
+        Animation coinAnim = transform.GetComponent<Animation>();
+        // The Animation component needs a clip named exactly like this GameObject, or the lookup
+        // fails.
+        string textAnim = coinAnim[transform.name].name;
+        coinAnim.Play(textAnim);
+    }
+
+    public void runCoinsBarAnimation()
+    {
+    }
+    // Update is called once per frame
+    void Update () {
+
+	}
+}

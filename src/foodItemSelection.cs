@@ -1,0 +1,92 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class foodItemSelection : MonoBehaviour
+{
+    [Header("GameObjects")]
+    public GameObject menuCanvas;
+
+    [Header("Image")]
+    public Image[] arrayOfItems;
+
+    [Header("Color")]
+    public Color newColor;
+    public Color DefaultColor, SelectedItem;
+
+    [Header("Variables")]
+    int i;
+    int value;
+
+    public void ItemSelected1(int index)
+    {
+        if (i < 5)
+        {
+            ProductsGame.instance.addDealInFinalOrder(index);
+            i++;
+        }
+        menuCanvas.SetActive(false);
+
+        if(SoundManager_Script._instance != null) 
+        { 
+        SoundManager_Script._instance.FastService();
+        }
+    }
+
+    public void ShowMenuCard()
+    {
+        SelectItem();
+    }
+
+    public void SelectItem()
+    {
+        StartCoroutine(SelectColor());
+    }
+    /// <summary>
+    /// Flashes one random item for each entry in arrayOfItems, 0.2 s apart; the last item flashed
+    /// becomes the order.
+    /// </summary>
+    IEnumerator SelectColor()
+    {
+        for (int i = 0; i < arrayOfItems.Length; i++)
+        {
+            value = Random.Range(0, arrayOfItems.Length-1);
+            StartCoroutine(oldColor(arrayOfItems[value]));
+            yield return new WaitForSeconds(0.2f);
+        }
+        StartCoroutine(SelectedItemImage(arrayOfItems[value]));
+    }
+
+    IEnumerator oldColor(Image img)
+    {
+        img.color = newColor;
+        // The highlight lasts as long as the step interval, so each one clears as the next begins.
+        yield return new WaitForSeconds(0.2f);
+        if (SoundManager_Script._instance != null)
+        {
+            SoundManager_Script._instance.itemSelectionSound();
+        }
+        img.color = DefaultColor;
+    }
+
+    IEnumerator SelectedItemImage(Image img)
+    {
+        img.color = SelectedItem;
+
+        if (SoundManager_Script._instance != null)
+        {
+            SoundManager_Script._instance.ItemSelectedPicked();
+        }
+        yield return new WaitForSeconds(0.2f);
+        img.color = DefaultColor;
+
+        // GetInt returns 0 when the key is missing, so the very first play always orders item 0.
+        int hasPlayed = PlayerPrefs.GetInt("HasPlayed");
+        if (hasPlayed == 0)
+        {
+            value = 0;
+            PlayerPrefs.SetInt("HasPlayed", 1);
+        }
+        ItemSelected1(value);
+    }
+}

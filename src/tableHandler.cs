@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class tableHandler : MonoBehaviour
+{
+    [Header("Booleans")]
+    public bool occupied;
+}
