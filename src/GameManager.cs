@@ -1,0 +1,158 @@
+using UnityEngine;
+
+/// <summary>
+/// Steak house hub: order results reach the coins, the served count and the stars through the UI
+/// manager, the power-ups reach the clock, and the stations (plate spots, trays, grills, the rice
+/// bowl) are plain objects it frees or shows.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    public UiManager uiManager;
+    public CoinsAnimationManager coinsAnimationManager;
+
+    public GameObject[] plates;
+    public bool[] isPlateFilled;
+    public GameObject[] trays;
+    public GameObject[] grills;
+    public bool[] isGrillFilled;
+    public GameObject riceBowl;
+
+    public int setTriggerFlag;
+    public bool isAutoTrash;
+    public bool isTimeOut;
+    public int totalCustomers;
+    public int timeOfLevel;
+    public int servedCustomers;
+    int updateCutomerCounter;
+
+    void Start()
+    {
+        uiManager.setTotalCutomersUM(totalCustomers);
+        uiManager.setTotalCustomersCoinsUM(totalCustomers);
+        uiManager.startTimeOfLevel(timeOfLevel);
+    }
+
+    /// <summary>
+    /// As in the kitchen: coins and the served count only before time-out; the level ends once every
+    /// customer has been seen to.
+    /// </summary>
+    public void orderTerMinatedGM(int orderNumber, int[] requiredInfo)
+    {
+        servedCustomers++;
+        if (isTimeOut == false)
+        {
+            coinsAnimationManager.runCoinAnimationCaM(orderNumber);
+            updateCutomerCounter++;
+            uiManager.addCoinsUM(requiredInfo);
+            uiManager.upDateCustomerUM(updateCutomerCounter);
+        }
+        if (totalCustomers <= servedCustomers || isTimeOut == true)
+        {
+            uiManager.updateThingsUM();
+        }
+    }
+
+    public void orderTerminatedTimeOutGM(int orderNumber, int[] requiredInfo)
+    {
+        if (requiredInfo[2] > 0)
+        {
+            coinsAnimationManager.runCoinAnimationCaM(orderNumber);
+            uiManager.addCoinsUM(requiredInfo);
+        }
+        servedCustomers++;
+        if (totalCustomers <= servedCustomers || isTimeOut == true)
+        {
+            uiManager.updateThingsUM();
+        }
+    }
+
+    public int getCustomerCounterGM()
+    {
+        return updateCutomerCounter;
+    }
+
+    public void levelEndDueToTimeUpGM()
+    {
+        isTimeOut = true;
+        uiManager.updateThingsUM();
+    }
+
+    /// <summary>
+    /// The level ends: a time-out or no customer served is a fail. The game stops here.
+    /// </summary>
+    public void levelCompleted()
+    {
+        if (isTimeOut || servedCustomers == 0)
+        {
+            ConsoliGSSUtills.logScreen("level fail");
+        }
+        else
+        {
+            ConsoliGSSUtills.logScreen("Level completed with " + uiManager.getAchievedStars() + " stars");
+        }
+        Time.timeScale = 0f;
+    }
+
+    #region STATIONS
+    public void placeItemOnOriginalPlcaeGM(GameObject dropedItem)
+    {
+        // Each item sits under the station it belongs to.
+        LeanTween.move(dropedItem, dropedItem.transform.parent.position, 0.3f);
+    }
+
+    public void trashItemGM(GameObject trashedItem)
+    {
+        Destroy(trashedItem);
+    }
+
+    public void doChangesOnPlateGM(int plateNumber)
+    {
+        isPlateFilled[plateNumber] = false;
+    }
+
+    public void doOffTrayGM(int trayNumber)
+    {
+        trays[trayNumber].SetActive(false);
+    }
+
+    public void doChangesOnGrillGM(GameObject itemForPlacement)
+    {
+        for (int i = 0; i < grills.Length; i++)
+        {
+            if (itemForPlacement.GetComponent<ItemSpecifications>().canDoChangesOnStove && itemForPlacement.transform.parent == grills[i].transform)
+            {
+                itemForPlacement.GetComponent<ItemSpecifications>().canDoChangesOnStove = false;
+                isGrillFilled[i] = false;
+                break;
+            }
+        }
+    }
+
+    public void ricePlacedShowRiceBowlGM()
+    {
+        riceBowl.SetActive(true);
+    }
+    #endregion
+
+    #region POWERUPS
+    public void showCoinsGm()
+    {
+        uiManager.showCoinsUiM();
+    }
+
+    public void doAutoTrashOnGM()
+    {
+        isAutoTrash = true;
+    }
+
+    public void dotimeStopOnGM()
+    {
+        uiManager.stopTimeOfOrderUM();
+    }
+
+    public void dotimeIncreaseOnGM()
+    {
+        uiManager.increaseTimeOfOrderUM();
+    }
+    #endregion
+}
