@@ -9,6 +9,8 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene(0, MainMenuScene);
+        Engine.RegisterScene(4, SteakHouseScene);
+        Engine.RegisterScene(5, TweensScene);
     }
 
     /// <summary>The sound manager that the menus and the restaurant share; only the first one stays.</summary>

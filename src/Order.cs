@@ -82,6 +82,7 @@ public class Order : MonoBehaviour
     public void assignOrder(JsonData orderArray, int charaterNumber)
     {
         itemRecievedByPlate = false;
+        isTimeOut = false;
         totalAmount = 0;
         // The customer sprite is loaded from Resources by the character number as its name, for
         // example "2".
@@ -98,9 +99,6 @@ public class Order : MonoBehaviour
         {
             isPlateOrder = true;
             plateDataInfo = new string[orderLength];
-            // isTimeOut is reset only on the plate path. A skewer order keeps whatever value the
-            // last order left.
-            isTimeOut = false;
             for (int i = 0; i < orderLength; i++)
             {
                 plateDataInfo[i] = (string)orderArray["Order Array"][i]["Image name"];
