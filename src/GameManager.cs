@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The level ends: a time-out or no customer served is a fail. The game stops here.
+    /// The level ends: a time-out or no customer served is a fail.
     /// </summary>
     public void levelCompleted()
     {
@@ -90,7 +90,6 @@ public class GameManager : MonoBehaviour
         {
             ConsoliGSSUtills.logScreen("Level completed with " + uiManager.getAchievedStars() + " stars");
         }
-        Time.timeScale = 0f;
     }
 
     #region STATIONS

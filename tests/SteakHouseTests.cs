@@ -109,7 +109,6 @@ public class SteakHouseTests : GameTest
         string end = Do("wait 60");
         Assert.Contains("[audio] clock tick", end);
         Assert.Contains("[analytics] level fail", end);
-        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
