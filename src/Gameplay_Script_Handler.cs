@@ -96,8 +96,6 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// previous scene load.
 		Time.timeScale = 1f;
 		PlayerPrefs.SetInt ("ChartBoastPart", 1);
-        // With 3 level children, Selected_level 3 passes this check yet indexes past the end of
-        // the array in loadNextLevel.
         if (selectedLevel_Prefs <= totalLevels.Length)
         {
             loadNextLevel(selectedLevel_Prefs);
@@ -565,7 +563,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		}
 		// Moves to the next level by reloading this scene with a higher Selected_level; after the
 		// last level it goes back to the menu.
-		if (selectedLevel_Prefs < totalLevels.Length) {
+		if (selectedLevel_Prefs < totalLevels.Length - 1) {
 			PlayerPrefs.SetInt ("Selected_level", PlayerPrefs.GetInt ("Selected_level", 1) + 1);
 			selectedLevel_Prefs = PlayerPrefs.GetInt ("Selected_level", 1);
 			SceneManager.LoadScene (SceneManager.GetActiveScene().buildIndex);		

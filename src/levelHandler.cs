@@ -177,6 +177,7 @@ public class levelHandler : MonoBehaviour
         }
 
         PlayerPrefs.DeleteKey("TotalValues");
+        savedTables_count = 0;
 
     }
 
