@@ -22,6 +22,13 @@ public class EventHandler : MonoBehaviour
     [Header("Static Values")]
     static int handItemNumber = 0,orderNumber,servedOrderNumber;
 
+    void Start()
+    {
+        // A restarted or reloaded level counts its batch afresh.
+        orderNumber = 0;
+        servedOrderNumber = 0;
+    }
+
     void OnTriggerEnter(Collider col)
     {
         // Only a collider whose name contains "3rdPerson" counts; the flags below are checked

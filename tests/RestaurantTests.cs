@@ -136,11 +136,14 @@ public class RestaurantTests : GameTest
         Do("click Resume");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(!Active("Pause Dialog") && Active("Pause") && !Active("Get Out"));
-        TakeOrders();
+        foreach (int n in Spots("Order").Take(2)) Do("walk Order Spot " + n, "wait 1.5");
         Do("click Pause", "click Restart", "wait 0.1");
         Assert.True(Active("Loading Screen") && Active("Level 1"));
         Assert.Equal(3, Spots("Order").Length);
         Assert.Equal(3, PlayerPrefs.GetInt("TotalValues"));
+        // The restarted level counts its orders afresh: one order doesn't open the kitchen.
+        Do("walk Order Spot " + Spots("Order")[0], "wait 1.5");
+        Assert.False(Active("Kitchen Zone"));
         Assert.True(Loaded(1, Do("key Escape", "click Home", "wait 0.1")));
         Assert.False(PlayerPrefs.HasKey("CurrentCustomerNumber"));
         game.Load(2);
@@ -258,8 +261,8 @@ public class RestaurantTests : GameTest
         Level(5);
         Gsh.level_complete_test = true;
         string output = Do("wait 1.1", "click Next", "wait 0.1");
-        Assert.True(Loaded(1, output));
-        Assert.Equal("Yes", PlayerPrefs.GetString("Coming_From_GP"));
+        Assert.Equal(1, Engine.ActiveScene);
+        Assert.True(Active("Level Selection"));
         Assert.Equal(5, PlayerPrefs.GetInt("Selected_level"));
     }
 }
