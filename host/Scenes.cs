@@ -9,6 +9,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene(0, MainMenuScene);
+        Engine.RegisterScene(3, KitchenScene);
     }
 
     /// <summary>The sound manager that the menus and the restaurant share; only the first one stays.</summary>

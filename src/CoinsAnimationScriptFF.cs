@@ -28,6 +28,9 @@ public class CoinsAnimationScriptFF : MonoBehaviour {
 
     public void runCoinsBarAnimation()
     {
+        Animation coinAnim = coinsBar.GetComponent<Animation>();
+        string textAnim = coinAnim["Coin Bar"].name;
+        coinAnim.Play(textAnim);
     }
     // Update is called once per frame
     void Update () {

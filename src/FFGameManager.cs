@@ -114,6 +114,7 @@ public class FFGameManager : MonoBehaviour
     {
         if (isMusicOn == true)
         {
+            gamePlayMusic.Play();
         }
     }
     /// <summary>

@@ -119,15 +119,13 @@ public class OrderManagerFF : MonoBehaviour
                             return;
                         }
                     }
-                    // The break only leaves the inner loop, so the outer loop continues and the
-                    // method ends by overwriting the trigger value with 3.
                     StartCoroutine(doOffCaption(i));
                     ffGameManager.setTriggerOfGameManager = 2;
-                    break;
+                    return;
                 }
             }
         }
-        // Value 3 marks a drop that matched nothing, or the fall-through after a caption closed.
+        // Value 3 marks a drop that matched nothing.
         ffGameManager.setTriggerOfGameManager = 3;
     }
     IEnumerator doOffCaption(int number)
