@@ -267,7 +267,7 @@ public static partial class Scenes
         UiManagerFF ui = hud.AddComponent<UiManagerFF>();
         ui.ffGameManager = gm;
         gm.uiManagerFF = ui;
-        // Coins: child 0 the bar (its text and three stars), child 1 the icon with "Coin Bar".
+        // Coins: child 0 the bar (its text and three stars), child 1 the icon; each pulses with "Coin Bar".
         ui.coins = Kit.Image("Coins", hud, -500, 330);
         CoinsFF coins = ui.coins.AddComponent<CoinsFF>();
         coins.uiManagerFF = ui;
@@ -276,10 +276,10 @@ public static partial class Scenes
         coins.addCoinsSource = sfx;
         GameObject bar = Kit.Image("CoinsBar", ui.coins);
         bar.GetComponent<Image>().fillAmount = 0;
+        Kit.Animate(bar, Kit.Clip("Coin Bar"));
         Kit.Text("CoinsText", bar, "0");
         for (int s = 1; s <= 3; s++) Kit.Img(Kit.Go("CoinsStar" + s, bar), "star empty");
-        GameObject coinsIcon = Kit.Image("CoinsIcon", ui.coins);
-        Kit.Animate(coinsIcon, Kit.Clip("Coin Bar"));
+        Kit.Animate(Kit.Image("CoinsIcon", ui.coins), Kit.Clip("Coin Bar"));
         ui.score = Kit.Image("Score", hud, -250, 330);
         ScoreFF score = ui.score.AddComponent<ScoreFF>();
         score.uiManagerff = ui;
@@ -396,7 +396,7 @@ public static partial class Scenes
             GameObject coin = Kit.Image("Coin" + o, coinAnimations, -400 + 400 * o, 150, false);
             CoinsAnimationScriptFF coinScript = coin.AddComponent<CoinsAnimationScriptFF>();
             coinScript.coinsAnimationManagerff = coinsAnimation;
-            coinScript.coinsBar = coinsIcon;
+            coinScript.coinsBar = bar;
             coin.AddComponent<MISC>();
             Kit.Animate(coin, Events("Coin" + o, 0.8f, "runCoinsBarAnimation", "hidITeself"));
             coinsAnimation.coins[o] = coin;

@@ -80,6 +80,8 @@ public class FFGameManager : MonoBehaviour
 
 
         checkIfThingsUnlock();
+        currentLevelForsetInfo = PlayerPrefs.GetInt(Constants.currentLevelFF, 0);
+        levelManagerFF.activeLevels(currentLevelForsetInfo);
         // First launch only: the flag is set before coins are seeded, so the 50 starting coins are
         // granted once and later launches keep the saved total.
         if (PlayerPrefs.GetInt("isItStartOfGame", 0) == 0)
@@ -124,6 +126,8 @@ public class FFGameManager : MonoBehaviour
     public void levelSelectedGM(int selectedLevel, int[] levelInfo)
     {
         totalCustomers = levelInfo[0];
+        uiManagerFF.setTotalCutomersUM(totalCustomers);
+        uiManagerFF.setTotalCustomersCoinsUM(totalCustomers);
         timeOfLevel = levelInfo[1];
         currentLevel = selectedLevel;
         levelNumberForAcievement = selectedLevel;

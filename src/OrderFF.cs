@@ -67,6 +67,7 @@ public class OrderFF : MonoBehaviour
     public void assignOrder(JsonData orderArray, int charaterNumber)
     {
         counterOfAmount = 0;
+        requiredInfoTosendBackForCalculation = new int[3];
         isTimeOut = false;
         totalAmount = 0;
         transform.GetComponent<Image>().sprite = Resources.Load<Sprite>(charaterNumber.ToString());
@@ -155,8 +156,8 @@ public class OrderFF : MonoBehaviour
         }
     }
     /// <summary>
-    /// The slot must already hold three entries, because indexes 0 to 2 are written here and in the
-    /// timer. Index 2 receives the earned amount.
+    /// assignOrder makes the three entries; the timer writes 0 and 1, and index 2 receives the
+    /// earned amount here.
     /// </summary>
     public void terminateOrder()
     {

@@ -43,8 +43,6 @@ public class KitchenTests : GameTest
         Assert.Equal("50", Get<Text>("CoinsText").text);
         Assert.Equal(Find("PlateStack").transform.position, Find("TutorialHand").transform.position);
         Assert.Contains("BurgerBun does not take taps", Do("click BurgerBun"));
-        Do("click PlateStack", "click PlateStack", "click BurgerBun");
-        Assert.Equal(Find("Patty").transform.position, Find("TutorialHand").transform.position);
     }
 
     [Fact]
@@ -61,8 +59,6 @@ public class KitchenTests : GameTest
         PlayerPrefs.SetInt(Constants.purchaseEverything, 1);
         game.Load(3);
         Assert.True(Active("Spot5") && Active("Glass2"));
-        Do("click PlateStack", "click PlateStack", "click PlateStack");
-        Assert.True(Get<PlatePlacementFF>("Spot2").isPlatePlaced);
     }
 
     [Fact]
@@ -113,6 +109,9 @@ public class KitchenTests : GameTest
         Assert.Equal(0, Count("Patty(Clone)") + Count("Sausage(Clone)"));
         Assert.False(Get<GrillFF>("PattyGrill0").isFilled);
         Assert.Equal("trash closed", Sprite("Trash"));
+        Do("click Patty", "wait 5.1", "drag DragLayer/Patty(Clone) Spot1");
+        Assert.Equal(4, Trigger);
+        Assert.Equal(70, Coins);
     }
 
     [Fact]

@@ -101,6 +101,7 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject go)
         {
+            foreach (Collider2D c in go.components.OfType<Collider2D>().ToList()) Leave(c);
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
             {
                 if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
@@ -221,8 +222,10 @@ namespace UnityEngine
             if (go.destroyed) return;
             List<GameObject> subtree = Subtree(go);
             foreach (GameObject g in subtree)
-                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
+                foreach (Component c in g.components.ToList())
                 {
+                    if (c is Collider2D && g.activeInHierarchy) Leave(c);
+                    if (!(c is MonoBehaviour mb)) continue;
                     if (mb.awoken && mb.enabled && g.activeInHierarchy) Send(mb, "OnDisable");
                     if (mb.awoken) Send(mb, "OnDestroy");
                 }
@@ -237,6 +240,7 @@ namespace UnityEngine
 
         static void DestroyComponent(Component c)
         {
+            if (c is Collider2D && c.gameObject.activeInHierarchy) Leave(c);
             if (c is MonoBehaviour mb && mb.awoken)
             {
                 if (mb.enabled && mb.gameObject.activeInHierarchy) Send(mb, "OnDisable");
@@ -273,6 +277,18 @@ namespace UnityEngine
                 if (!now.Contains(pair) && !pair.Item1.destroyed && !pair.Item2.destroyed) Touch(pair, "Exit");
             overlaps.Clear();
             overlaps.UnionWith(now);
+        }
+
+        /// <summary>As Physics2D.callbacksOnDisable (on by default): a 2D collider that is deactivated or
+        /// destroyed ends its contacts, and the other side gets OnTriggerExit2D.</summary>
+        static void Leave(Component collider)
+        {
+            foreach (var pair in overlaps.Where(p => p.Item1 == collider || p.Item2 == collider).ToList())
+            {
+                overlaps.Remove(pair);
+                Component other = pair.Item1 == collider ? pair.Item2 : pair.Item1;
+                foreach (MonoBehaviour mb in other.gameObject.Scripts) if (!mb.destroyed) Send(mb, "OnTriggerExit2D", collider);
+            }
         }
 
         static bool IsTrigger(Component c) { return c is Collider col ? col.isTrigger : ((Collider2D)c).isTrigger; }
