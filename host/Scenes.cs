@@ -11,6 +11,7 @@ public static partial class Scenes
         Engine.RegisterScene(0, MainMenuScene);
         Engine.RegisterScene(1, LevelListScene);
         Engine.RegisterScene(2, RestaurantScene);
+        Engine.RegisterScene(3, KitchenScene);
         Engine.RegisterScene(4, SteakHouseScene);
         Engine.RegisterScene(5, TweensScene);
     }
