@@ -69,7 +69,6 @@ public class KitchenOrdersTests : GameTest
         Assert.Equal("10", Text("CompleteScoreText"));
         Assert.Equal("/1", Text("CompleteServedTotal"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.currentLevelFF));
-        Assert.Contains("Scene 1 is not built yet.", Do("click Next"));
         Do("click Levels");
         Assert.True(Active("Level Selection"));
         Assert.False(Active("Level Complete Panel"));

@@ -170,8 +170,8 @@ public class KitchenTests : GameTest
         Do("click Fryer", "wait 5.1", "drag Fries0 Caption0");
         Assert.Equal(2, Trigger);
         Assert.False(Active("Fries0"));
-        Assert.Contains("Scene 2 is not built yet.", Do("wait 0.6"));
-        Assert.False(Active("Caption0"));
+        Do("wait 0.6");
+        Assert.Equal(2, Engine.ActiveScene);
     }
 
     [Fact]
@@ -221,8 +221,9 @@ public class KitchenTests : GameTest
         Assert.Equal("57", Get<Text>("ClockSeconds").text);
         Do("wait 60");
         Assert.Equal("1:", Get<Text>("ClockMinutes").text);
-        Assert.Contains("Scene 2 is not built yet.", Do("wait 120"));
-        Assert.Equal(2, PlayerPrefs.GetInt("TimeOver"));
+        Do("wait 120");
+        Assert.Equal(2, Engine.ActiveScene);
+        Assert.True(Active("Level Failed"));
     }
 
     [Fact]
@@ -236,10 +237,13 @@ public class KitchenTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(-1, Find("Main Camera").GetComponent<Camera>().cullingMask);
         Assert.False(Active("Pause Panel"));
-        Assert.Contains("Scene 1 is not built yet.", Do("click Pause", "wait 0.6", "click PauseHome"));
-        Assert.Equal(1, Time.timeScale);
-        Assert.Contains("Scene 1 is not built yet.", Do("click PauseRestart"));
         Assert.Contains("[ads] show interstitial 5", Do("click AdButton"));
+        Do("click Pause", "wait 0.6", "click PauseRestart");
+        Assert.Equal(1, Engine.ActiveScene);
+        Kitchen();
+        Do("click Pause", "wait 0.6", "click PauseHome");
+        Assert.Equal(1, Engine.ActiveScene);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -10,7 +10,6 @@ public class RestaurantTests : GameTest
 
     static Gameplay_Script_Handler Gsh { get { return Get<Gameplay_Script_Handler>("Gameplay"); } }
     static int[] Spots(string kind) { return Enumerable.Range(0, 10).Where(n => Active(kind + " Spot " + n)).ToArray(); }
-    static bool Loaded(int scene, string output) { return Engine.ActiveScene == scene || output.Contains("Scene " + scene + " is not built yet."); }
 
     /// <summary>Home, then the level list starts level n.</summary>
     void Level(int n)
@@ -87,8 +86,8 @@ public class RestaurantTests : GameTest
     public void KitchenZoneSavesTheStateAndLoadsTheKitchen()
     {
         TakeOrders();
-        string output = Do("walk Kitchen Zone", "wait 0.1");
-        Assert.True(Loaded(3, output));
+        Do("walk Kitchen Zone", "wait 0.1");
+        Assert.Equal(3, Engine.ActiveScene);
         Assert.Equal(2, PlayerPrefs.GetInt("Mode"));
         Assert.Equal(3, PlayerPrefs.GetInt("ServedCustomers"));
         Assert.Equal(3, PlayerPrefs.GetInt("RemainingCustomers"));
@@ -144,7 +143,8 @@ public class RestaurantTests : GameTest
         // The restarted level counts its orders afresh: one order doesn't open the kitchen.
         Do("walk Order Spot " + Spots("Order")[0], "wait 1.5");
         Assert.False(Active("Kitchen Zone"));
-        Assert.True(Loaded(1, Do("key Escape", "click Home", "wait 0.1")));
+        Do("key Escape", "click Home", "wait 0.1");
+        Assert.Equal(1, Engine.ActiveScene);
         Assert.False(PlayerPrefs.HasKey("CurrentCustomerNumber"));
         game.Load(2);
         Gsh.level_complete_test = true;
@@ -260,7 +260,7 @@ public class RestaurantTests : GameTest
     {
         Level(5);
         Gsh.level_complete_test = true;
-        string output = Do("wait 1.1", "click Next", "wait 0.1");
+        Do("wait 1.1", "click Next", "wait 0.1");
         Assert.Equal(1, Engine.ActiveScene);
         Assert.True(Active("Level Selection"));
         Assert.Equal(5, PlayerPrefs.GetInt("Selected_level"));

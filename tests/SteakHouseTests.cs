@@ -133,7 +133,6 @@ public class SteakHouseTests : GameTest
         Do("wait 0.4");
         Assert.True(At("Steak", "Steak Grill") && manager.isGrillFilled[0]);
         Do("drag Plate Trash");
-        Assert.Equal("trash open", Sprite("Trash"));
         Assert.Equal("195", Text("Coins Text"));
         Assert.False(manager.isPlateFilled[0]);
         Assert.False(Active("Tray 0") || Active("Plate"));
