@@ -106,7 +106,7 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Transform target, bool complete = false) { return TweenItem.Kill(target); }
+        public static int DOKill(this Transform target) { return TweenItem.Kill(target); }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {

@@ -61,7 +61,6 @@ namespace UnityEngine
             get { return clips.Exists(c => c.name == name) ? new AnimationState { name = name } : null; }
         }
         public bool isPlaying { get { return player.clip != null; } }
-        public bool IsPlaying(string name) { return player.clip != null && player.clip.name == name; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string name)
         {

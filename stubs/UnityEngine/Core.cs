@@ -45,14 +45,12 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool keptOnLoad;
         public string tag = "Untagged";
-        public int layer;
         public override string name { get; set; }
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -134,7 +132,6 @@ namespace UnityEngine
                     Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return enabled && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -162,11 +159,6 @@ namespace UnityEngine
         {
             foreach (Coroutine co in Engine.coroutines) if (co.owner == this && co.routine == routine) co.done = true;
         }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true;
-        }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -213,13 +205,7 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-        public Transform Find(string childName)
-        {
-            foreach (Transform t in children) if (t.name == childName) return t;
-            return null;
-        }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 

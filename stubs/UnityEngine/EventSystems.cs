@@ -5,13 +5,12 @@ using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData { public Vector3 position; }
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public class PointerEventData { }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 
     public static class Pointer
     {
@@ -36,7 +35,7 @@ namespace UnityEngine.EventSystems
         public static bool Click(GameObject go)
         {
             if (!Reaches(go)) return false;
-            var data = new PointerEventData { position = go.transform.position };
+            var data = new PointerEventData();
             Each<Button>(go, b => { if (b.interactable) b.onClick.Invoke(); });
             Each<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             return true;
@@ -45,10 +44,10 @@ namespace UnityEngine.EventSystems
         public static bool Drag(GameObject go, GameObject target)
         {
             if (!Reaches(go) || !target) return false;
-            var data = new PointerEventData { position = go.transform.position };
+            var data = new PointerEventData();
             Each<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             Each<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
-            Input.mousePosition = data.position = target.transform.position;
+            Input.mousePosition = target.transform.position;
             Each<IDragHandler>(go, h => h.OnDrag(data));
             Engine.Frame();
             Each<IEndDragHandler>(go, h => h.OnEndDrag(data));

@@ -11,14 +11,11 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Engine.time; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Engine.LogError(message == null ? "Null" : message.ToString()); }
     }
 
@@ -47,7 +44,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Resources
@@ -113,7 +109,7 @@ namespace UnityEngine
         public static int GetQualityLevel() { return level; }
     }
 
-    public enum KeyCode { None, Escape, R, Space, Return }
+    public enum KeyCode { Escape, R }
 
     public static class Input
     {
@@ -137,7 +133,6 @@ namespace UnityEngine
         static System.Random random = new System.Random();
         public static void InitState(int seed) { random = new System.Random(seed); }
         public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive); }
-        public static float Range(float minInclusive, float maxInclusive) { return minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive); }
     }
 
     public class Collider : Behaviour { public bool isTrigger; }
