@@ -236,6 +236,7 @@ public class GameOverFF : MonoBehaviour {
 	public void clickOnHomeButton() {
 		ConsoliGSSUtills.logScreen ("clicked on home button");
 		ConsoliGSSUtills.showAd (1);
+		Time.timeScale = 1f;
 		Application.LoadLevel (0);
 	}
 

@@ -180,5 +180,6 @@ public class KitchenOrdersTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Do("click PopUpHome");
         Assert.Equal(0, Engine.ActiveScene);
+        Assert.Equal(1, Time.timeScale);
     }
 }
