@@ -8,8 +8,9 @@ public static partial class Scenes
 
     /// <summary>
     /// Scene 2: the 3D restaurant. Ten tables (child 0 the order spot, child 1 the plate spot), each
-    /// level with its levelHandler, its Destinations (kitchen zone, cooked-plate pick-up, serve point)
-    /// and its exit zone last; zones lie far apart so that only the walked-to one meets the player.
+    /// level with its levelHandler, its Destinations (kitchen zone, cooked-plate pick-up, serve point),
+    /// level 2's task spots and its exit zone last; zones lie far apart so that only the walked-to one
+    /// meets the player.
     /// </summary>
     static void RestaurantScene()
     {
@@ -109,6 +110,18 @@ public static partial class Scenes
             serve.stopCrouchAction = true;
             serve.level = level;
             serve.pickPlateBtn = Kit.Button("Serve", canvas, serve.PickButton, 0, 0, false);
+            // Level 2's task spots, one per taskHandler step, each switched on by the one before.
+            GameObject nextSpot = null;
+            for (int step = 4; n == 2 && step >= 1; step--)
+            {
+                GameObject spot = At(Kit.Go("Task Spot " + step, levelGo, 0, 0, step == 1), 20 * step, -100);
+                spot.AddComponent<MeshRenderer>();
+                BoxCollider box = spot.AddComponent<BoxCollider>();
+                box.isTrigger = true;
+                box.size = new Vector3(2, 2, 2);
+                spot.AddComponent<LevelTaskHandler>().spawnNextTrigger = nextSpot;
+                nextSpot = spot;
+            }
             GameObject exit = At(Kit.Go("Exit Zone", levelGo, 0, 0, false), 60, -40);
             exit.AddComponent<MeshRenderer>();
             exit.AddComponent<BoxCollider>().isTrigger = true;

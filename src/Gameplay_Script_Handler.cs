@@ -96,7 +96,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// previous scene load.
 		Time.timeScale = 1f;
 		PlayerPrefs.SetInt ("ChartBoastPart", 1);
-        if (selectedLevel_Prefs <= totalLevels.Length)
+        if (selectedLevel_Prefs < totalLevels.Length)
         {
             loadNextLevel(selectedLevel_Prefs);
         }
@@ -184,6 +184,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
     public void civilClothesHandler(){
         fireFighterClothes.SetActive(false);
+        civilClothes.SetActive(true);
         pantsMaterial.mainTexture = civilClothes_tex;
     }
 
@@ -254,11 +255,13 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	}
 
 	IEnumerator loadScreenDisplay() {
-		// Mode 2 gets the same one-second loading screen but no opening objective dialog.
+		// Mode 2 gets the same one-second loading screen but no opening objective dialog: the game
+		// buttons come straight back.
 		if (PlayerPrefs.GetInt ("Mode", 0) == 2) {
 			loadingScreenObject.SetActive (true);
 			yield return new WaitForSeconds (1.0f);
 			loadingScreenObject.SetActive (false);
+			show_all_game_play_buttons ();
 		} 
 		else {
 			loadingScreenObject.SetActive (true);

@@ -83,14 +83,23 @@ public class LevelTaskHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any collider entering, whatever it is, completes the level on the controller's next Update.
+	/// The final spot completes the level on the controller's next Update; any other spot starts
+	/// filling its progress bar while the player stays in it.
 	/// </summary>
 	void OnTriggerEnter(Collider col) {
         this.gameObject.GetComponent<MeshRenderer>().enabled = false;
 
-        Gameplay_Script_Handler.gsh.level_complete_test = true;
+        if (finalSpot) {
+            Gameplay_Script_Handler.gsh.level_complete_test = true;
+        } else {
+            inParkingSpot = true;
+            imageParent.gameObject.SetActive(true);
+            imageFiller.gameObject.SetActive(true);
+            StartCoroutine(delayedUpdateHandler());
+        }
 	}
 
 	void OnTriggerExit(Collider col) {
+        inParkingSpot = false;
 	}
 }

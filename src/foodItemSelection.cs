@@ -50,7 +50,7 @@ public class foodItemSelection : MonoBehaviour
     {
         for (int i = 0; i < arrayOfItems.Length; i++)
         {
-            value = Random.Range(0, arrayOfItems.Length-1);
+            value = Random.Range(0, arrayOfItems.Length);
             StartCoroutine(oldColor(arrayOfItems[value]));
             yield return new WaitForSeconds(0.2f);
         }

@@ -80,6 +80,16 @@ public class RestaurantTests : GameTest
         Assert.Equal(3, ProductsGame.instance.dealNumbers.Count);
         Assert.Equal(3, PlayerPrefs.GetInt(Constants.orderLength));
         Assert.True(Active("Message 1") && Active("Arrow To Kitchen") && Active("Kitchen Zone"));
+        // Over many menu cards every deal is ordered, the last one too.
+        Random.InitState(1);
+        var ordered = new System.Collections.Generic.HashSet<int>();
+        for (int card = 0; card < 60; card++)
+        {
+            game.Load(2);
+            Do("walk Order Spot " + Spots("Order")[0], "wait 1.5");
+            ordered.Add(ProductsGame.instance.dealNumbers.Last());
+        }
+        Assert.Equal(6, ordered.Count);
     }
 
     [Fact]
@@ -103,7 +113,7 @@ public class RestaurantTests : GameTest
         Assert.Equal(new Vector3(0, 0, -40), Find("3rdPersonPlayer").transform.position);
         Assert.Empty(Spots("Order"));
         Do("wait 1.1");
-        Assert.False(Active("Objective Dialog"));
+        Assert.True(!Active("Objective Dialog") && Active("Pause") && Active("Get In"));
         Do("walk Pick Up Zone", "click Pick Plate", "wait 0.3");
         Assert.Equal(seated, Spots("Plate"));
         Assert.True(Active("Hand Plate") && !Active("Cooked Dish"));
@@ -171,7 +181,7 @@ public class RestaurantTests : GameTest
     }
 
     [Fact]
-    public void TaskStepsOutfitsTruckCountdownSprayControlsAndPickAction()
+    public void TaskSpotsRunTheStepsOutfitsTruckCountdownSprayControlsAndPickAction()
     {
         Level(2);
         Do("wait 1.1", "click OK", "wait 2.1");
@@ -179,26 +189,29 @@ public class RestaurantTests : GameTest
         Assert.True(Active("Vehicle Controls") && !Active("Third Person Controls"));
         Do("click Get Out");
         Assert.True(!Active("Vehicle Controls") && Active("Third Person Controls"));
-        Gsh.taskHandler(1);
-        Assert.False(Active("Fade To Black"));
-        Gsh.taskHandler(2);
-        Assert.True(Active("Fade To Black"));
+        Do("walk Task Spot 1", "wait 2");
+        Assert.True(Active("Task Bar") && !Active("Fade To Black") && !Active("Task Spot 2"));
         Do("wait 2.1");
+        Assert.True(Active("Fade To Black") && !Active("Task Bar") && !Active("Task Spot 1") && Active("Task Spot 2"));
+        Do("wait 2");
         Assert.True(Active("Firefighter Clothes") && !Active("Civil Clothes"));
         Assert.Equal("firefighter clothes", Gsh.pantsMaterial.mainTexture.name);
         Do("wait 2");
         Assert.False(Active("Fade To Black"));
-        Gsh.taskHandler(2);
+        Do("walk Task Spot 2", "wait 4.1");
         Assert.StartsWith("Fire in the kitchen!", Get<Text>("Secondary Objective Text").text);
         Do("click Secondary Objective OK");
         Assert.True(Active("Fire Truck") && Active("Truck Entry"));
         Assert.Equal(400, Get<TimeScript>("Truck Timer").TimerVal);
+        // Leaving a spot before its bar is full stops the fill; coming back goes on from there.
+        Do("walk Task Spot 3", "wait 1", "walk Truck Entry");
+        float filled = Get<Image>("Task Fill").fillAmount;
         Do("wait 1");
-        Assert.Equal("399", Get<Text>("Truck Timer Text").text);
-        Gsh.taskHandler(2);
+        Assert.Equal(filled, Get<Image>("Task Fill").fillAmount);
+        Assert.Equal("398", Get<Text>("Truck Timer Text").text);
+        Do("walk Task Spot 3", "wait 3.1");
         Assert.Equal(new Vector3(100, 0, -40), Find("3rdPersonPlayer").transform.position);
-        Gsh.taskHandler(2);
-        Do("click Spray On");
+        Do("walk Task Spot 4", "wait 4.1", "click Spray On");
         Assert.True(Active("Hose Chef") && Active("Fire Slider") && !Active("Get Out"));
         Assert.True(Get<InvectorJoystick>("Joystick").stopMovement);
         Assert.NotEqual(Quaternion.identity.w, Find("Hose Chef").transform.rotation.w);
@@ -206,6 +219,7 @@ public class RestaurantTests : GameTest
         Assert.True(!Active("Hose Chef") && !Active("Fire Slider"));
         Assert.False(Get<InvectorJoystick>("Joystick").stopMovement);
         Gsh.civilClothesHandler();
+        Assert.True(Active("Civil Clothes") && !Active("Firefighter Clothes"));
         Assert.Equal("civil clothes", Gsh.pantsMaterial.mainTexture.name);
         Do("click Pick Item", "wait 0.1");
         Assert.True(!Active("Pick Item") && Get<vTriggerAction>("Tray Trigger").autoAction);
