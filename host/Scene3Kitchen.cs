@@ -4,12 +4,25 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    /// <summary>Set by a button that opens the kitchen's level list: the kitchen is built afresh with the
+    /// list shown.</summary>
+    static bool kitchenLevelList;
+
+    /// <summary>What each Levels button does: time runs again and a fresh kitchen opens on its level list.</summary>
+    static void OpenKitchenLevelList()
+    {
+        Time.timeScale = 1f;
+        kitchenLevelList = true;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(3);
+    }
+
     /// <summary>
     /// Scene 3: the 2D kitchen. Stations along the bottom (plates, buns, patty, sausage), vegetables
     /// and ketchup above them, six counter spots (2-5 locked), grills, the fryer and its fries slots,
     /// drink glasses, the trash, five deal captions and three order slots at the top, the HUD (coins,
     /// score, clock, customers, power-ups, pause, ad button), the tutorial hand, and the hidden level
-    /// list, target screen, pause dialog and level pop-ups. Every 2D collider that can meet a plate,
+    /// list (opened by the Levels buttons of the pause dialog and the pop-ups, each on a fresh kitchen),
+    /// target screen, pause dialog and level pop-ups. Every 2D collider that can meet a plate,
     /// caption or the trash carries ItemSpecificationsFF, as their trigger handlers read it.
     /// </summary>
     static void KitchenScene()
@@ -334,6 +347,7 @@ public static partial class Scenes
         Kit.Button("Resume", pause.pauseDialogue, pause.resumeButtonClicked);
         Kit.Button("PauseHome", pause.pauseDialogue, pause.homeButtonClicked);
         Kit.Button("PauseRestart", pause.pauseDialogue, pause.reStartButtonClicked);
+        Kit.Button("PauseLevels", pause.pauseDialogue, OpenKitchenLevelList);
 
         // ---- deal captions: three lines of five pictures each ----
         GameObject captions = Kit.Go("Captions", canvas);
@@ -426,7 +440,8 @@ public static partial class Scenes
             patty.GetComponent<Image>(), sausage.GetComponent<Image>() };
 
         // ---- level list: 30 levels, each with its number and three stars; some unlock a spot or glass ----
-        GameObject levelPanel = Kit.Image("Level Selection", canvas, 0, 0, false);
+        GameObject levelPanel = Kit.Image("Level Selection", canvas, 0, 0, kitchenLevelList);
+        kitchenLevelList = false;
         LevelManagerFF levels = Kit.Image("Level List", levelPanel).AddComponent<LevelManagerFF>();
         levels.ffGameManager = gm;
         levels.buttonSound = click;
@@ -496,7 +511,7 @@ public static partial class Scenes
             Kit.Text(prefix + "ScoreText", Kit.Go(prefix + "Score", info), "0");
             Kit.Button("Next", dialog, over.reStartGame, 150, -200);
             Kit.Button("PopUpHome", dialog, over.clickOnHomeButton, -150, -200);
-            Kit.Button("Levels", dialog, levels.DoActiveLevelSelctionDialogue, 0, -200).GetComponent<Button>().onClick.AddListener(() => panel.SetActive(false));
+            Kit.Button("Levels", dialog, OpenKitchenLevelList, 0, -200);
             GameObject ratePanel = Kit.Image("Rate Us Panel", panel, 0, 0, false);
             over.rateUsDialogue = Kit.Image("Rate Us", ratePanel);
             Kit.Animate(over.rateUsDialogue, Kit.Clip("Rate Us Dialogue Animation"), Kit.Clip("Rate US Down Animation"));

@@ -86,13 +86,13 @@ public class ItemDragFF : MonoBehaviour, IDragHandler,IBeginDragHandler , IEndDr
 	}
 
 	/// <summary>
-	/// Every item slides back over 0.3 s. Drinks, vegetables and ketchup are copies, so they are
-	/// destroyed once the slide ends.
+	/// Every item slides back over 0.3 s. Drinks, fries, vegetables and ketchup are copies, so they
+	/// are destroyed once the slide ends.
 	/// </summary>
 	public void placeItemOnOriginalPlace(GameObject dropedItem) {
 		cloneObject = dropedItem;
 		LeanTween.move(cloneObject , positionObject.transform.position , 0.3f);
-		if (dropedItem.GetComponent<ItemSpecificationsFF> ().isColdDrink || dropedItem.GetComponent<ItemSpecificationsFF>().isVegitable || dropedItem.GetComponent<ItemSpecificationsFF>().isKatchup) {
+		if (dropedItem.GetComponent<ItemSpecificationsFF> ().isColdDrink || dropedItem.GetComponent<ItemSpecificationsFF>().isFries || dropedItem.GetComponent<ItemSpecificationsFF>().isVegitable || dropedItem.GetComponent<ItemSpecificationsFF>().isKatchup) {
 			StartCoroutine (waitForDelete (0.3f));
 		}
 	}

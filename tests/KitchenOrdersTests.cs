@@ -15,12 +15,10 @@ public class KitchenOrdersTests : GameTest
     static string Text(string name) { return Get<Text>(name).text; }
     static OrderFF Order(int slot) { return Get<OrderFF>("Order" + slot); }
 
-    /// <summary>A fresh kitchen; the level list opened as the pop-ups' Levels button opens it; level n chosen and played.</summary>
+    /// <summary>The pause dialog's Levels opens a fresh kitchen on its level list; level n chosen and played.</summary>
     void PlayLevel(int n)
     {
-        game.Load(3);
-        Get<FFGameManager>("Game Manager").levelManagerFF.DoActiveLevelSelctionDialogue();
-        Do("click Level" + n, "wait 0.6", "click PlayLevel", "wait 0.6");
+        Do("click Pause", "click PauseLevels", "click Level" + n, "wait 0.6", "click PlayLevel", "wait 0.6");
     }
 
     static void LoadOrder(int slot, int seconds, params string[] items)
@@ -69,9 +67,6 @@ public class KitchenOrdersTests : GameTest
         Assert.Equal("10", Text("CompleteScoreText"));
         Assert.Equal("/1", Text("CompleteServedTotal"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.currentLevelFF));
-        Do("click Levels");
-        Assert.True(Active("Level Selection"));
-        Assert.False(Active("Level Complete Panel"));
     }
 
     [Fact]
@@ -80,29 +75,42 @@ public class KitchenOrdersTests : GameTest
         PlayerPrefs.SetInt(Constants.currentLevelFF, 2);
         PlayerPrefs.SetInt("levelFF0AchievedStars", 3);
         PlayerPrefs.SetInt("levelFF1AchievedStars", 1);
-        game.Load(3);
-        Get<FFGameManager>("Game Manager").levelManagerFF.DoActiveLevelSelctionDialogue();
-        Assert.True(Get<Button>("Level3").enabled);
-        Assert.False(Get<Button>("Level4").enabled);
-        Assert.True(Get<Image>("Level1Star3").enabled);
+        // Cleared from a pop-up that stopped the time: Levels opens a fresh kitchen, time running.
+        PlayerPrefs.SetInt("isRateUsCalled", 1);
+        PlayLevel(3);
+        LoadOrder(0, 30, Fries);
+        LoadOrder(1, 30, Fries);
+        Order(0).friesRecievedRemoveIt();
+        Order(1).friesRecievedRemoveIt();
+        Do("wait 4.2");
+        Assert.Equal(0, Time.timeScale);
+        Do("click Levels");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Active("Level Selection") && !Active("Level Complete Panel"));
+        Assert.Equal("0", Text("CustomersServed"));
+        Assert.Equal(0, Get<Image>("CoinsBar").fillAmount);
+        Assert.True(Get<Button>("Level4").enabled);
+        Assert.False(Get<Button>("Level5").enabled);
+        Assert.True(Get<Image>("Level1Star3").enabled && Get<Image>("Level3Star3").enabled);
         Assert.False(Get<Image>("Level2Star2").enabled);
-        Do("click Level4");
+        Do("click Level5");
         Assert.False(Active("Target Panel"));
-        Do("click Level3", "wait 0.6");
+        Do("click Level4", "wait 0.6");
         Assert.False(Active("Level Selection"));
-        Assert.Equal("LEVEL: 3", Text("TargetLevel"));
-        Assert.Equal("50", Text("TargetCoinsText"));
+        Assert.Equal("LEVEL: 4", Text("TargetLevel"));
+        Assert.Equal(PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString(), Text("TargetCoinsText"));
         Assert.Equal("2", Text("TargetCustomersText"));
         Do("click PlayLevel", "wait 0.6");
         Assert.False(Active("Target Panel"));
         Assert.True(Active("Spot2"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.unlockedThingFF + "Spot2"));
+        string seconds = Text("ClockSeconds");
         Do("wait 9.5");
+        Assert.NotEqual(seconds, Text("ClockSeconds"));
         Assert.True(Get<Animation>("AdButton").isPlaying);
         Do("wait 2");
         Assert.Equal(1, Get<FFGameManager>("Game Manager").customerCounter);
-        Get<FFGameManager>("Game Manager").levelManagerFF.DoActiveLevelSelctionDialogue();
-        Do("click LevelsHome");
+        Do("click Pause", "click PauseLevels", "click LevelsHome");
         Assert.Equal(0, Engine.ActiveScene);
     }
 

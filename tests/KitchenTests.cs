@@ -143,6 +143,10 @@ public class KitchenTests : GameTest
         Assert.NotNull(Get<ItemDragFF>("Fries1"));
         Assert.False(Get<FriesFF>("Fryer").isCooking);
         Assert.DoesNotContain("[audio] fryer", Do("click Fryer"));
+        // A missed drop slides the dragged copy back and removes it; the slot keeps its portion.
+        Do("drag Fries0 PlateStack", "wait 0.4", "drag Fries0 PlateStack", "wait 0.4");
+        Assert.Equal(1, Count("Fries0"));
+        Assert.True(Active("FriesTray/Fries0"));
     }
 
     [Fact]
