@@ -127,6 +127,7 @@ public static partial class Scenes
         GameObject tutorialGo = Kit.Go("Tutorial", canvas);
         Totorial tutorial = tutorialGo.AddComponent<Totorial>();
         tutorial.gameManager = game;
+        game.totorial = tutorial;
         tutorial.hand = Kit.Image("Hand", tutorialGo, 0, 0, false);
         tutorial.handImage1 = Kit.Sprite("hand");
         tutorial.handImage2 = Kit.Sprite("hand tap");

@@ -9,6 +9,7 @@ public class GameManager : MonoBehaviour
 {
     public UiManager uiManager;
     public CoinsAnimationManager coinsAnimationManager;
+    public Totorial totorial;
 
     public GameObject[] plates;
     public bool[] isPlateFilled;
@@ -30,6 +31,8 @@ public class GameManager : MonoBehaviour
         uiManager.setTotalCutomersUM(totalCustomers);
         uiManager.setTotalCustomersCoinsUM(totalCustomers);
         uiManager.startTimeOfLevel(timeOfLevel);
+        // The tutorial hand starts at its first unfinished step.
+        totorial.platePlaceTot();
     }
 
     /// <summary>
@@ -78,17 +81,20 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The level ends: a time-out or no customer served is a fail.
+    /// The level ends: a time-out or no customer served is a fail. As in the kitchen, reading the
+    /// minutes stops the clock, so time up does not end the level again.
     /// </summary>
     public void levelCompleted()
     {
+        int minutes = uiManager.getTimeMinutes();
+        int seconds = uiManager.getTimeSeconds();
         if (isTimeOut || servedCustomers == 0)
         {
             ConsoliGSSUtills.logScreen("level fail");
         }
         else
         {
-            ConsoliGSSUtills.logScreen("Level completed with " + uiManager.getAchievedStars() + " stars");
+            ConsoliGSSUtills.logScreen("Level completed with " + uiManager.getAchievedStars() + " stars, " + minutes + ":" + seconds.ToString("00") + " left");
         }
     }
 
@@ -139,9 +145,24 @@ public class GameManager : MonoBehaviour
         uiManager.showCoinsUiM();
     }
 
+    /// <summary>
+    /// As the kitchen's GrillManagerFF.autoTrashOn: what is burned on the grills now is swept, the
+    /// item goes and its grill is freed.
+    /// </summary>
     public void doAutoTrashOnGM()
     {
         isAutoTrash = true;
+        for (int i = 0; i < grills.Length; i++)
+        {
+            foreach (Transform item in grills[i].transform)
+            {
+                if (item.GetComponent<ItemSpecifications>() != null && item.GetComponent<ItemSpecifications>().isBurned)
+                {
+                    trashItemGM(item.gameObject);
+                    isGrillFilled[i] = false;
+                }
+            }
+        }
     }
 
     public void dotimeStopOnGM()

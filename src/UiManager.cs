@@ -71,6 +71,19 @@ public class UiManager : MonoBehaviour
         timer.GetComponent<Clock>().increaseTimeOfOrder();
     }
 
+    /// <summary>
+    /// This also stops the clock, since Clock.getMinutes sets stopTime.
+    /// </summary>
+    public int getTimeMinutes()
+    {
+        return timer.GetComponent<Clock>().getMinutes();
+    }
+
+    public int getTimeSeconds()
+    {
+        return timer.GetComponent<Clock>().getSeconds();
+    }
+
     public void levelEndDueToTimeUpUM()
     {
         gameManager.levelEndDueToTimeUpGM();

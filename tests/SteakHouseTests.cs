@@ -120,6 +120,8 @@ public class SteakHouseTests : GameTest
         Assert.DoesNotContain("Level completed", Do("wait 0.6"));
         Assert.Equal("star", Sprite("Star 3"));
         Assert.Contains("[analytics] Level completed with 3 stars", Do("wait 2"));
+        // The finished level stops the clock: running it out ends nothing more.
+        Assert.DoesNotContain("level fail", Do("wait 125"));
     }
 
     [Fact]
@@ -165,14 +167,35 @@ public class SteakHouseTests : GameTest
         Assert.True(Get<Button>("Auto Trash").enabled);
         Assert.False(Get<GameManager>("Game Manager").isAutoTrash);
         PlayerPrefs.SetInt(Constants.totalCoins, 130);
-        Do("click Auto Trash");
+        Do("click Auto Trash", "click Auto Trash");
         Assert.True(Get<GameManager>("Game Manager").isAutoTrash);
         Assert.Equal("0", Text("Coins Text"));
+        // What is burned on the grills goes now and frees its grill; the cooked vegetable stays.
+        Assert.False(Active("Steak"));
+        Assert.Equal(new[] { false, true, false }, Get<GameManager>("Game Manager").isGrillFilled);
+        Assert.True(Active("Vegetable"));
     }
 
     [Fact]
-    public void TutorialHandLoopsUntilItsStepIsSavedAsDone()
+    public void TutorialHandStartsOnAFirstLaunchAndLoopsUntilItsStepIsSavedAsDone()
     {
+        // A first launch: the hand goes between the plate spot and the order.
+        Do("wait 0.8");
+        Assert.True(At("Hand", "Plate Spot 0"));
+        // Done steps chain on: plate and steak placed, the hand goes on to the vegetable grill.
+        PlayerPrefs.SetInt(Constants.platePlaceTotrial, 1);
+        PlayerPrefs.SetInt(Constants.steakTotrial, 1);
+        Do("wait 0.8");
+        Assert.True(At("Hand", "Order 0"));
+        Do("wait 0.8");
+        Assert.True((Find("Hand").transform.position - Find("Vegetable Grill").transform.position).magnitude < 20);
+        PlayerPrefs.SetInt(Constants.vegiTotrial, 1);
+        Do("wait 1.6");
+        Assert.False(Active("Hand"));
+        game.Load(4);
+        Do("wait 0.8");
+        Assert.False(Active("Hand"));
+
         Totorial tutorial = Get<Totorial>("Tutorial");
         tutorial.startTrashSteakTot();
         Do("wait 0.8");
@@ -180,16 +203,6 @@ public class SteakHouseTests : GameTest
         Do("wait 0.84");
         Assert.True(At("Hand", "Trash"));
         Do("wait 1.6", "drag Steak Trash", "wait 1.6");
-        Assert.False(Active("Hand"));
-
-        // Done steps chain on: plate and steak placed, the hand goes to the vegetable grill.
-        PlayerPrefs.SetInt(Constants.platePlaceTotrial, 1);
-        PlayerPrefs.SetInt(Constants.steakTotrial, 1);
-        tutorial.platePlaceTot();
-        Do("wait 0.8");
-        Assert.True(At("Hand", "Vegetable Grill"));
-        PlayerPrefs.SetInt(Constants.vegiTotrial, 1);
-        Do("wait 0.8");
         Assert.False(Active("Hand"));
     }
 
