@@ -56,6 +56,12 @@ public class Game
                 Engine.Frame();
                 break;
             case "walk": Walk(rest); break;
+            case "slide":
+                int cut = rest.LastIndexOf(' ');
+                if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float value)) Engine.Print("usage: slide NAME VALUE");
+                else if (Find(rest.Substring(0, cut)) is GameObject go) Slide(go, value);
+                Engine.Frame();
+                break;
             case "key":
                 if (Enum.TryParse(rest, out KeyCode key)) { Input.PressKey(key); for (int i = 0; i < 3; i++) Engine.Frame(); }
                 else Engine.Print("unknown key " + rest);
@@ -68,7 +74,7 @@ public class Game
             case "prefs":
                 foreach (var pref in PlayerPrefs.All) Engine.Print(pref.Key + " = " + Convert.ToString(pref.Value, CultureInfo.InvariantCulture));
                 break;
-            default: Engine.Print("unknown command " + words[0] + " (click, drag, walk, key, wait, show, prefs)"); break;
+            default: Engine.Print("unknown command " + words[0] + " (click, drag, walk, slide, key, wait, show, prefs)"); break;
         }
         return Output();
     }
@@ -84,6 +90,14 @@ public class Game
     {
         GameObject go = Find(name);
         if (go != null && !Pointer.Click(go)) Engine.Print(name + " does not take taps");
+    }
+
+    /// <summary>Drags the slider's handle to the value, which the slider keeps within 0 to 1.</summary>
+    static void Slide(GameObject go, float value)
+    {
+        Slider slider = go.GetComponent<Slider>();
+        if (slider == null) Engine.Print(go.name + " is not a slider");
+        else slider.value = value;
     }
 
     /// <summary>Moves the 3D player onto the target, so that its trigger zones see it come and go.</summary>

@@ -18,15 +18,25 @@ public class MainMenu : MonoBehaviour
     public bool isSoundOn;
     public bool isMusicOn;
 
-    // Use this for initialization
-    void Start()
+    // The handlers of these static events are removed when the menu goes away, so a fresh load of
+    // this scene leaves only its own.
+    void OnEnable()
     {
-        // Handlers are added here and never removed, so each fresh load of this scene adds another
-        // subscriber to these static events.
         ConsoliAds.onRewardedVideoAdShownEvent += rewardUser;
         GooglePlayCenterWrapper.onSignInFailedEvent += GoogleGameCenterSignInFailed;
         GooglePlayCenterWrapper.onSignInSucceededEvent += GoogleGameCenterSignInSucceded;
+    }
 
+    void OnDisable()
+    {
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardUser;
+        GooglePlayCenterWrapper.onSignInFailedEvent -= GoogleGameCenterSignInFailed;
+        GooglePlayCenterWrapper.onSignInSucceededEvent -= GoogleGameCenterSignInSucceded;
+    }
+
+    // Use this for initialization
+    void Start()
+    {
         // A missing preference reads as 1, so sound and music start on for a new install. Any
         // stored value other than 1 counts as off.
         int soundPref = PlayerPrefs.GetInt(Constants.soundSource, 1);

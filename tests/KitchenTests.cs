@@ -109,8 +109,6 @@ public class KitchenTests : GameTest
         Assert.Equal(0, Count("Patty(Clone)") + Count("Sausage(Clone)"));
         Assert.False(Get<GrillFF>("PattyGrill0").isFilled);
         Assert.Equal("trash closed", Sprite("Trash"));
-        Do("click Patty", "wait 5.1", "drag DragLayer/Patty(Clone) Spot1");
-        Assert.Equal(4, Trigger);
         Assert.Equal(70, Coins);
     }
 

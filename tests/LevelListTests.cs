@@ -33,9 +33,10 @@ public class LevelListTests : GameTest
         Assert.True(Active("Level Selection"));
         Assert.False(PlayerPrefs.HasKey("Coming_From_GP"));
         Assert.Equal(0.3f, AudioListener.volume);
-        Do("click Back", "click Settings");
-        Get<Slider>("Music Volume").value = 0.4f;
-        Do("wait 0.1");
+        Do("click Back", "click Settings", "slide Volume 0.6", "slide Music Volume 0.4");
+        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.Equal(0.4f, SoundManager_Script._instance.musicSource.volume);
+        Assert.Equal(0.6f, PlayerPrefs.GetFloat("savedVolume"));
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("savedMusicVolume"));
     }
 

@@ -7,6 +7,14 @@ public class MainMenuTests : GameTest
 {
     public MainMenuTests() { Start(0); }
 
+    /// <summary>The product id that tapping this store item sends to billing.</summary>
+    string ProductId(string item)
+    {
+        string billing = Do("click " + item);
+        int start = billing.IndexOf("[billing] ") + "[billing] ".Length;
+        return billing.Substring(start, billing.IndexOf(": not paid") - start);
+    }
+
     [Fact]
     public void OpeningAnimatesPlayShowsBannerTriesSignInAndPlaysMusic()
     {
@@ -101,10 +109,10 @@ public class MainMenuTests : GameTest
     public void BoughtItemIsDisabledSavedAndShownBoughtAtTheNextStart()
     {
         Do("click Store", "wait 0.6");
-        Get<Store>("Store Dialog").PurchaseSuccessful("com.melrovik.highschool.girl.cooking.story.unlockall");
+        Get<Store>("Store Dialog").PurchaseSuccessful(ProductId("Bar"));
         Assert.False(Get<Button>("Bar").enabled);
         Assert.Equal("unlock all bought", Get<Image>("Bar").sprite.name);
-        Get<Store>("Store Dialog").PurchaseSuccessful("com.melrovik.highschool.girl.cooking.story.removeads");
+        Get<Store>("Store Dialog").PurchaseSuccessful(ProductId("Remove ads"));
         Assert.True(ConsoliAds.Instance.hideAds);
         game.Load(0);
         Do("click Store", "wait 0.6");
@@ -116,6 +124,10 @@ public class MainMenuTests : GameTest
     [Fact]
     public void RewardedVideoAchievementsLeaderboardAndEscape()
     {
+        // Back from the level list, where a Free Level ad pays no menu coins, a video pays once.
+        Do("click Play", "click Play", "click Free Level");
+        Assert.Equal(0, PlayerPrefs.GetInt(Constants.totalCoins));
+        game.Load(0);
         Do("click Rewarded Video");
         Assert.Equal(10, PlayerPrefs.GetInt(Constants.totalCoins));
         string achievements = Do("click Achievements");

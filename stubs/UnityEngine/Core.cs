@@ -113,9 +113,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public string tag { get { return owner.tag; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
     }
 
     public class Behaviour : Component
@@ -175,13 +174,12 @@ namespace UnityEngine
             set { local = parentTransform == null ? value : value - parentTransform.position; }
         }
         public Vector3 localPosition { get { return local; } set { local = value; } }
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
-        public void SetParent(Transform newParent, bool worldPositionStays)
+        public void SetParent(Transform newParent)
         {
             if (newParent == this) return;
             List<GameObject> subtree = Engine.Subtree(gameObject);
@@ -190,7 +188,7 @@ namespace UnityEngine
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = newParent;
             if (newParent != null) newParent.children.Add(this);
-            if (worldPositionStays) position = world;
+            position = world;
             for (int i = 0; i < subtree.Count; i++)
             {
                 if (before[i] == subtree[i].activeInHierarchy) continue;

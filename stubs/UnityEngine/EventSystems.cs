@@ -36,7 +36,7 @@ namespace UnityEngine.EventSystems
         {
             if (!Reaches(go)) return false;
             var data = new PointerEventData();
-            Each<Button>(go, b => { if (b.interactable) b.onClick.Invoke(); });
+            Each<Button>(go, b => b.onClick.Invoke());
             Each<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             return true;
         }

@@ -62,8 +62,7 @@ namespace UnityEngine
     public class Material : Object { public Texture mainTexture; }
     public class AudioClip : Object { }
 
-    public class Renderer : Behaviour { }
-    public class MeshRenderer : Renderer { }
+    public class MeshRenderer : Behaviour { }
 
     public class AudioSource : Behaviour
     {

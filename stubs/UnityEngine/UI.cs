@@ -49,21 +49,15 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable
+    public class Button : Behaviour
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Slider : Selectable
+    public class Slider : Behaviour
     {
-        public float minValue = 0f, maxValue = 1f;
         float current;
-        public float value { get { return current; } set { current = value < minValue ? minValue : value > maxValue ? maxValue : value; } }
+        public float value { get { return current; } set { current = value < 0 ? 0 : value > 1 ? 1 : value; } }
     }
 }
