@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour
         {
             foreach (Transform item in grills[i].transform)
             {
-                if (item.GetComponent<ItemSpecifications>() != null && item.GetComponent<ItemSpecifications>().isBurned)
+                if (item.GetComponent<ItemSpecifications>().isBurned)
                 {
                     trashItemGM(item.gameObject);
                     isGrillFilled[i] = false;
