@@ -97,6 +97,7 @@ public class CoinsFF : MonoBehaviour {
         }
         if (customerCounter > counterForOneStar)
         {
+            transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = star;
             transform.GetChild(0).GetChild(2).GetComponent<Image>().sprite  = star;
             numberOfStarsAchieved = 2;
         }

@@ -270,9 +270,12 @@ public class FFGameManager : MonoBehaviour
     public void levelCompleted()
     {
         // Stars are saved per level under a key built from the level number, for example
-        // "levelFF3AchievedStars" for level 3.
-        PlayerPrefs.SetInt("levelFF" + currentLevel + "AchievedStars", uiManagerFF.getAchievedStars());
-        levelManagerFF.levels[currentLevel].GetComponent<LevelFF>().achievedStars = uiManagerFF.getAchievedStars();
+        // "levelFF3AchievedStars" for level 3; a replay with fewer stars keeps the best.
+        if (uiManagerFF.getAchievedStars() > PlayerPrefs.GetInt("levelFF" + currentLevel + "AchievedStars", 0))
+        {
+            PlayerPrefs.SetInt("levelFF" + currentLevel + "AchievedStars", uiManagerFF.getAchievedStars());
+            levelManagerFF.levels[currentLevel].GetComponent<LevelFF>().achievedStars = uiManagerFF.getAchievedStars();
+        }
         // Summary for the result screen: total customers, served count, minutes, seconds, stars.
         int[] arrayOfInfo = new int[5];
         arrayOfInfo[0] = totalCustomers;

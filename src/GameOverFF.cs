@@ -45,7 +45,7 @@ public class GameOverFF : MonoBehaviour {
 		minutes = levelInfo [2];
 		serveCustomers = levelInfo [1];
 		totalCustomers = levelInfo [0];
-		if (isSoundOn) {
+		if (PlayerPrefs.GetInt(Constants.soundSource , 1) == 1) {
 			sourceToPlaySound.PlayOneShot (levelCompleteSound, 1f);
 		}
 		levelAnimation = this.GetComponent<Animation> ();
@@ -57,7 +57,7 @@ public class GameOverFF : MonoBehaviour {
 
 	public void levelFail(int[] levelInfo) {
 		ConsoliGSSUtills.logScreen ("level fail");
-		if (isSoundOn) {
+		if (PlayerPrefs.GetInt(Constants.soundSource , 1) == 1) {
 			sourceToPlaySound.PlayOneShot (levelFailSound, 1f);
 		}
 		achievedStars = levelInfo [4];

@@ -213,9 +213,10 @@ public class GrillFF : MonoBehaviour
     }
     IEnumerator waitForAutoTrashItemDelete(float time)
     {
+        GameObject trashedItem = itemOnGrillForCook;
         yield return new WaitForSeconds(time);
 
-        Destroy(itemOnGrillForCook);
+        Destroy(trashedItem);
         trash.GetComponent<Image>().sprite = trash.GetComponent<TrashFF>().trashLids[1];
     }
 

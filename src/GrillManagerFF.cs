@@ -76,7 +76,7 @@ public class GrillManagerFF : MonoBehaviour
                 grills[i].transform.GetChild(0).gameObject.SetActive(false);
                 if (grills[i].GetComponent<GrillFF>().cookFlag)
                 {
-                    StopCoroutine(grills[i].GetComponent<GrillFF>().pickCourotine);
+                    grills[i].GetComponent<GrillFF>().StopCoroutine(grills[i].GetComponent<GrillFF>().pickCourotine);
                 }
                 grills[i].GetComponent<GrillFF>().cookFlag = false;
                 break;

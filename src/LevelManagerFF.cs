@@ -46,9 +46,9 @@ public class LevelManagerFF : MonoBehaviour {
 					levels [i].GetComponent<LevelFF> ().activeLevelsThings ();
 				}
 			}
-			// The last opened level is marked as not yet played. When all 30 are open, i reaches
-			// 30 and the flag is left as is.
-			if (i < 30) {
+			// The last opened level is marked as not yet played. When all 30 are cleared, i reaches
+			// 31 and the flag is left as is.
+			if (i <= 30) {
 				levels [i - 1].GetComponent<LevelFF> ().levelIsPlayed = false;
 			}
 		}

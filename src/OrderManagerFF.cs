@@ -160,6 +160,7 @@ public class OrderManagerFF : MonoBehaviour
         var numberOfOrders = orders.Length;
         for (int i = 0; i < numberOfOrders; i++)
         {
+            orders[i].GetComponent<OrderFF>().isTimeOut = true;
             orders[i].GetComponent<OrderFF>().terminateOrder();
         }
     }

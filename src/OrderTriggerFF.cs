@@ -7,6 +7,8 @@ public class OrderTriggerFF : MonoBehaviour
     /// OrderManagerFF reads this when an item is dropped.
     /// </summary>
     public bool isEnterOtherItem;
+    // How many servable items overlap now, so one leaving does not clear the flag for another.
+    int itemsInside;
     // Start is called before the first frame update
     void Start()
     {
@@ -18,6 +20,7 @@ public class OrderTriggerFF : MonoBehaviour
         if (other.GetComponent<ItemSpecificationsFF>().isPlate || other.GetComponent<ItemSpecificationsFF>().isColdDrink ||
             other.GetComponent<ItemSpecificationsFF>().isFries)
         {
+            itemsInside++;
             isEnterOtherItem = true;
         }
     }
@@ -26,7 +29,8 @@ public class OrderTriggerFF : MonoBehaviour
         if (other.GetComponent<ItemSpecificationsFF>().isPlate || other.GetComponent<ItemSpecificationsFF>().isColdDrink ||
             other.GetComponent<ItemSpecificationsFF>().isFries)
         {
-            isEnterOtherItem = false;
+            itemsInside--;
+            isEnterOtherItem = itemsInside > 0;
         }
     }
     // Update is called once per frame

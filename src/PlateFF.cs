@@ -320,9 +320,7 @@ public class PlateFF : MonoBehaviour
                     // the vegetable takes the slot directly below, j-1, where the closing bun was.
                     for (int j = 0; j < 6; j++)
                     {
-                        // This sits inside the slot search, so the sound can play once for each
-                        // slot checked, not only once per placement.
-                        if (isSoundOn)
+                        if (isSoundOn && placedItems[j] == null)
                         {
                             itemPlaceSource.PlayOneShot(itemPlaceSound, 1.0f);
                         }

@@ -40,7 +40,7 @@ public class TrashFF : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D other)
     {
-        // Plates open the lid as well, but leaving only closes it for cooked or burned items.
+        // Plates open and close the lid as well as cooked or burned items.
         if (other.GetComponent<ItemSpecificationsFF>().isCooked || other.GetComponent<ItemSpecificationsFF>().isBurned || other.GetComponent<ItemSpecificationsFF>().isPlate)
         {
             transform.GetComponent<Image>().sprite = trashLids[0];
@@ -52,7 +52,7 @@ public class TrashFF : MonoBehaviour
 
     public void OnTriggerExit2D(Collider2D other)
     {
-        if (other.GetComponent<ItemSpecificationsFF>().isCooked || other.GetComponent<ItemSpecificationsFF>().isBurned )
+        if (other.GetComponent<ItemSpecificationsFF>().isCooked || other.GetComponent<ItemSpecificationsFF>().isBurned || other.GetComponent<ItemSpecificationsFF>().isPlate)
         {
             transform.GetComponent<Image>().sprite = trashLids[1];
             isTrashTrigger = false;

@@ -154,7 +154,7 @@ public class KitchenOrdersTests : GameTest
     }
 
     [Fact]
-    public void LevelIsPassedOnlyOnItsFirstClearAndNotAfterATimeOut()
+    public void LevelIsPassedOnlyOnItsFirstClearAndATimeOutNeitherPassesItNorLowersItsStars()
     {
         PlayerPrefs.SetInt(Constants.currentLevelFF, 1);
         ClearLevel(1);
@@ -167,6 +167,26 @@ public class KitchenOrdersTests : GameTest
         Assert.Contains("[audio] male angry", failed);
         Assert.True(Active("Level Fail"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.currentLevelFF));
+        PlayLevel(1);
+        Get<UiManagerFF>("HUD").levelEndDueToTimeUpUM();
+        LoadOrder(0, 3, Fries);
+        Do("wait 7");
+        Assert.True(Active("Level Fail"));
+        Assert.Equal(3, PlayerPrefs.GetInt("levelFF0AchievedStars"));
+    }
+
+    [Fact]
+    public void OrdersEndedTogetherByTheTimeOutAreTimedOut()
+    {
+        PlayLevel(1);
+        for (int slot = 0; slot < 3; slot++) LoadOrder(slot, 30, Fries);
+        Do("wait 1");
+        Get<OrderManagerFF>("Orders").termiateOrdersTomeOutOM();
+        string ended = Do("wait 0.6");
+        Assert.Contains("[audio] male angry", ended);
+        Assert.DoesNotContain("happy", ended);
+        Assert.Equal("0", Text("ScoreText"));
+        Assert.Equal("0", Text("CustomersServed"));
     }
 
     [Fact]

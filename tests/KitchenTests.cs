@@ -110,6 +110,9 @@ public class KitchenTests : GameTest
         Assert.False(Get<GrillFF>("PattyGrill0").isFilled);
         Assert.Equal("trash closed", Sprite("Trash"));
         Assert.Equal(70, Coins);
+        // A patty put on the grill that a swept one has just left stays when the sweep ends.
+        Do("click Patty", "wait 15.2", "click Patty", "wait 0.6");
+        Assert.False(Get<ItemSpecificationsFF>("Patty(Clone)").isBurned);
     }
 
     [Fact]
@@ -125,8 +128,10 @@ public class KitchenTests : GameTest
         Do("drag Vegetable4 Spot0", "wait 0.4");
         Assert.Equal(2, Count("Vegetable4"));
         Assert.Equal("Cheese Burger", Product("Plates/Spot0"));
-        Do("wait 10");
-        Assert.False(Get<ItemSpecificationsFF>("Patty(Clone)").isBurned);
+        // The next patty on that grill burns on its own timer, not on the picked one's.
+        Do("click Patty", "wait 10");
+        Assert.False(Get<ItemSpecificationsFF>("Plates/Spot0/Patty(Clone)").isBurned);
+        Assert.False(Get<ItemSpecificationsFF>("DragLayer/Patty(Clone)").isBurned);
     }
 
     [Fact]
@@ -187,6 +192,12 @@ public class KitchenTests : GameTest
         Do("click PlateStack", "click BurgerBun", "wait 0.3", "drag Plates/Spot0 Trash");
         Assert.Equal(50 - 2 * Constants.trashedCoins, Coins);
         Assert.False(Get<PlatePlacementFF>("Spot0").isPlatePlaced);
+        // A plate carried over the bin and away again leaves it shut for the next drop.
+        Do("click PlateStack", "click BurgerBun", "wait 0.3");
+        Vector3 spot = Find("Plates/Spot0").transform.position;
+        Find("Plates/Spot0").transform.position = Find("Trash").transform.position;
+        Do("wait 0.1");
+        Find("Plates/Spot0").transform.position = spot;
         Do("click Patty", "wait 5.1", "drag DragLayer/Patty(Clone) Spot1", "wait 0.4");
         Assert.Equal(4, Trigger);
         Assert.Equal(Find("PattyGrill0").transform.position, Find("DragLayer/Patty(Clone)").transform.position);
