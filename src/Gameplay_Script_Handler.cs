@@ -226,14 +226,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		gp_3.SetActive (false);
 	}
 
-	/// <summary>
-	/// Leaves stopMovement set to true, the same as hideAllControls.
-	/// </summary>
 	public void showAllControls() {
 		if (thirdPersonControl) {
-			thirdPersonControl.transform.GetChild (1).GetChild(2).GetComponent<InvectorJoystick> ().stopMovement = true;
+			thirdPersonControl.transform.GetChild (1).GetChild(2).GetComponent<InvectorJoystick> ().stopMovement = false;
 		}
-		gp_3.SetActive (false);
+		gp_3.SetActive (true);
 	}
 
 	/// <summary>
@@ -397,14 +394,17 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits half a second before freezing time so the pause dialog can appear first. A tiny
-	/// positive scale is used in place of 0, and WaitForSeconds does not advance while it holds.
+	/// Waits half a second before freezing time so the pause dialog can appear first, and freezes
+	/// only if the dialog is still open then. A tiny positive scale is used in place of 0, and
+	/// WaitForSeconds does not advance while it holds.
 	/// </summary>
 	IEnumerator delayedTimeScaler_Pause(){
 		yield return new WaitForSeconds (0.5f);
-		Time.timeScale = 0.0000001f;
-        Debug.Log("Interstitial Call Sent Now Show Ad = Pause Interstitial");
-        ConsoliGSSUtills.showAd (3);
+		if (pause_dailoug.activeSelf) {
+			Time.timeScale = 0.0000001f;
+			Debug.Log("Interstitial Call Sent Now Show Ad = Pause Interstitial");
+			ConsoliGSSUtills.showAd (3);
+		}
 	}
 
 	public void resume_game_play() {

@@ -196,6 +196,8 @@ public class levelHandler : MonoBehaviour
         {
             remainingCustomers -= 5;
             servedCustomers = 5;
+            PlayerPrefs.SetInt("RemainingCustomers", remainingCustomers);
+            PlayerPrefs.SetInt("ServedCustomers", servedCustomers);
             MessageController(0);
             Enabler();
         }

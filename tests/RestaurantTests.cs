@@ -145,6 +145,9 @@ public class RestaurantTests : GameTest
         Do("click Resume");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(!Active("Pause Dialog") && Active("Pause") && !Active("Get Out"));
+        // Resumed before the pause took hold, the game goes on.
+        Assert.DoesNotContain("[ads] show interstitial 3", Do("click Pause", "click Resume", "wait 0.6"));
+        Assert.Equal(1f, Time.timeScale);
         foreach (int n in Spots("Order").Take(2)) Do("walk Order Spot " + n, "wait 1.5");
         Do("click Pause", "click Restart", "wait 0.1");
         Assert.True(Active("Loading Screen") && Active("Level 1"));
@@ -242,6 +245,7 @@ public class RestaurantTests : GameTest
             Assert.Equal(5 * b + seated.Length, PlayerPrefs.GetInt("CurrentCustomerNumber"));
             Cook();
             Assert.Equal(seated, PickPlateAndServe());
+            Assert.Equal(2, PlayerPrefs.GetInt("RemainingCustomers"));
             Assert.Equal(b == 2, Active("Exit Zone"));
         }
     }
