@@ -23,8 +23,7 @@ public class Coins : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The display default here is 1 while the other reads default to 0.
-        totalcoins = PlayerPrefs.GetInt(Constants.totalCoins, 1);
+        totalcoins = PlayerPrefs.GetInt(Constants.totalCoins, 0);
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
         // Sound defaults off here, unlike the other scripts, which default on.
         int soundSource = PlayerPrefs.GetInt(Constants.soundSource, 0);

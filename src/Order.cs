@@ -415,6 +415,7 @@ public class Order : MonoBehaviour
     IEnumerator runTimerOfOrder(int time)
     {
         requiredInfoTosendBackForCalculation[0] = time; // attached to the array
+        requiredInfoTosendBackForCalculation[1] = time;
         float timeForCalculation = time;
 
         while (true)
@@ -444,8 +445,7 @@ public class Order : MonoBehaviour
 
             yield return new WaitForSeconds(1);
             time--;
-            // Updated after each tick, so [1] stays at the starting time's last-set value until
-            // the first second has passed.
+            // Updated after each tick, so [1] holds the seconds left.
             requiredInfoTosendBackForCalculation[1] = time; // attached to the array.
         }
     }

@@ -160,7 +160,8 @@ public class SteakHouseTests : GameTest
     [Fact]
     public void PowerUpsWriteTheCoinsBackEvenWhenNothingWasSpent()
     {
-        Assert.Equal("1", Text("Coins Text"));
+        // No coin total saved yet: the display shows none.
+        Assert.Equal("0", Text("Coins Text"));
         Do("click Auto Trash");
         Assert.Equal(0, PlayerPrefs.GetInt(Constants.totalCoins, -1));
         Assert.Equal("0", Text("Coins Text"));
