@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 3, the kitchen's own levels: orders from order data, the level list and pop-ups, the tutorial hand (J30 to J32).</summary>
+/// <summary>Scene 3, the kitchen's own levels: orders from order data, the level list and pop-ups, the tutorial hand.</summary>
 public class KitchenOrdersTests : GameTest
 {
     const string Burger = "{\"Type\":\"burger\",\"Top\":\"B-U\",\"Bottom\":\"B-D\",\"Patty\":\"P-0\"}";

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 3, the kitchen: J18 to J29, started directly with the deals the restaurant would order.</summary>
+/// <summary>Scene 3, the kitchen, started directly with the deals the restaurant would order.</summary>
 public class KitchenTests : GameTest
 {
     /// <summary>The kitchen after its first launch, with these deals ordered and their captions open.</summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 1, the level list: J6 to J10.</summary>
+/// <summary>Scene 1, the level list.</summary>
 public class LevelListTests : GameTest
 {
     public LevelListTests() { Start(1); }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 0, the main menu: J1 to J5.</summary>
+/// <summary>Scene 0, the main menu.</summary>
 public class MainMenuTests : GameTest
 {
     public MainMenuTests() { Start(0); }

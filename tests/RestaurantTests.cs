@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 2, the restaurant: J11 to J17. Level n serves 3, 4, 5, 8, 12 customers (n = 1..5).</summary>
+/// <summary>Scene 2, the restaurant. Level n serves 3, 4, 5, 8, 12 customers (n = 1..5).</summary>
 public class RestaurantTests : GameTest
 {
     public RestaurantTests() { Start(2); }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 4, the steak house, and scene 5, the tween test: J33 to J37.</summary>
+/// <summary>Scene 4, the steak house, and scene 5, the tween test.</summary>
 public class SteakHouseTests : GameTest
 {
     public SteakHouseTests() { Start(4); }
