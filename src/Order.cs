@@ -132,41 +132,41 @@ public class Order : MonoBehaviour
         {
             for (int i = 0; i < orderLength; i++)
             {
-                (transform.GetChild(1)).gameObject.SetActive(true);
+                transform.GetChild(1).gameObject.SetActive(true);
 
                 // Each item code has one fixed slot. Two codes for the same slot mean the later
                 // one overwrites the earlier.
                 if (plateDataInfo[i] == "0-0" || plateDataInfo[i] == "0-1")
                 {
-                    (transform.GetChild(1).GetChild(0)).gameObject.SetActive(true);
-                    (transform.GetChild(1).GetChild(0)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(1).GetChild(0)).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
-                    (transform.GetChild(1).GetChild(0)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
-                    (transform.GetChild(1).GetChild(0)).GetComponent<Image>().sprite = (transform.GetChild(1).GetChild(0)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
+                    transform.GetChild(1).GetChild(0).GetComponent<Image>().enabled = true;
+                    transform.GetChild(1).GetChild(0).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
+                    transform.GetChild(1).GetChild(0).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
+                    transform.GetChild(1).GetChild(0).GetComponent<Image>().sprite = transform.GetChild(1).GetChild(0).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (plateDataInfo[i] == "1-2" || plateDataInfo[i] == "1-1")
                 {
-                    (transform.GetChild(1).GetChild(1)).gameObject.SetActive(true);
-                    (transform.GetChild(1).GetChild(1)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(1).GetChild(1)).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
-                    (transform.GetChild(1).GetChild(1)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
-                    (transform.GetChild(1).GetChild(1)).GetComponent<Image>().sprite = (transform.GetChild(1).GetChild(1)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
+                    transform.GetChild(1).GetChild(1).GetComponent<Image>().enabled = true;
+                    transform.GetChild(1).GetChild(1).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
+                    transform.GetChild(1).GetChild(1).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
+                    transform.GetChild(1).GetChild(1).GetComponent<Image>().sprite = transform.GetChild(1).GetChild(1).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (plateDataInfo[i] == "1-3" || plateDataInfo[i] == "1-0")
                 {
-                    (transform.GetChild(1).GetChild(2)).gameObject.SetActive(true);
-                    (transform.GetChild(1).GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(1).GetChild(2)).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
-                    (transform.GetChild(1).GetChild(2)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
-                    (transform.GetChild(1).GetChild(2)).GetComponent<Image>().sprite = (transform.GetChild(1).GetChild(2)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(1).GetChild(2).gameObject.SetActive(true);
+                    transform.GetChild(1).GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(1).GetChild(2).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
+                    transform.GetChild(1).GetChild(2).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
+                    transform.GetChild(1).GetChild(2).GetComponent<Image>().sprite = transform.GetChild(1).GetChild(2).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (plateDataInfo[i] == "5-0" || plateDataInfo[i] == "5-1")
                 {
-                    (transform.GetChild(1).GetChild(3)).gameObject.SetActive(true);
-                    (transform.GetChild(1).GetChild(3)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(1).GetChild(3)).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
-                    (transform.GetChild(1).GetChild(3)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
-                    (transform.GetChild(1).GetChild(3)).GetComponent<Image>().sprite = (transform.GetChild(1).GetChild(3)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(1).GetChild(3).gameObject.SetActive(true);
+                    transform.GetChild(1).GetChild(3).GetComponent<Image>().enabled = true;
+                    transform.GetChild(1).GetChild(3).GetComponent<OrderSpecifications>().orderItemName = plateDataInfo[i];
+                    transform.GetChild(1).GetChild(3).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(plateDataInfo[i]);
+                    transform.GetChild(1).GetChild(3).GetComponent<Image>().sprite = transform.GetChild(1).GetChild(3).GetComponent<OrderSpecifications>().orderImage;
                 }
             }
         }
@@ -174,51 +174,51 @@ public class Order : MonoBehaviour
         {
             for (int i = 0; i < orderLength; i++)
             {
-                (transform.GetChild(2)).gameObject.SetActive(true);
+                transform.GetChild(2).gameObject.SetActive(true);
                 if (espetadaDataInfo[i] == "2-0")
                 {
-                    (transform.GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(0)).gameObject.SetActive(true);
-                    (transform.GetChild(2).GetChild(0)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(0)).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
-                    (transform.GetChild(2).GetChild(0)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
-                    (transform.GetChild(2).GetChild(0)).GetComponent<Image>().sprite = (transform.GetChild(2).GetChild(0)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(0).gameObject.SetActive(true);
+                    transform.GetChild(2).GetChild(0).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(0).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
+                    transform.GetChild(2).GetChild(0).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
+                    transform.GetChild(2).GetChild(0).GetComponent<Image>().sprite = transform.GetChild(2).GetChild(0).GetComponent<OrderSpecifications>().orderImage;
 
                 }
                 if (espetadaDataInfo[i] == "1-2" || espetadaDataInfo[i] == "1-1")
                 {
-                    (transform.GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(1)).gameObject.SetActive(true);
-                    (transform.GetChild(2).GetChild(1)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(1)).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
-                    (transform.GetChild(2).GetChild(1)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
-                    (transform.GetChild(2).GetChild(1)).GetComponent<Image>().sprite = (transform.GetChild(2).GetChild(1)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(1).gameObject.SetActive(true);
+                    transform.GetChild(2).GetChild(1).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(1).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
+                    transform.GetChild(2).GetChild(1).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
+                    transform.GetChild(2).GetChild(1).GetComponent<Image>().sprite = transform.GetChild(2).GetChild(1).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (espetadaDataInfo[i] == "1-3" || espetadaDataInfo[i] == "1-0")
                 {
-                    (transform.GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(2)).gameObject.SetActive(true);
-                    (transform.GetChild(2).GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(2)).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
-                    (transform.GetChild(2).GetChild(2)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
-                    (transform.GetChild(2).GetChild(2)).GetComponent<Image>().sprite = (transform.GetChild(2).GetChild(2)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(2).gameObject.SetActive(true);
+                    transform.GetChild(2).GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(2).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
+                    transform.GetChild(2).GetChild(2).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
+                    transform.GetChild(2).GetChild(2).GetComponent<Image>().sprite = transform.GetChild(2).GetChild(2).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (espetadaDataInfo[i] == "4-0")
                 {
-                    (transform.GetChild(2)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(3)).gameObject.SetActive(true);
-                    (transform.GetChild(2).GetChild(3)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(3)).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
-                    (transform.GetChild(2).GetChild(3)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
-                    (transform.GetChild(2).GetChild(3)).GetComponent<Image>().sprite = (transform.GetChild(2).GetChild(3)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(2).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(3).gameObject.SetActive(true);
+                    transform.GetChild(2).GetChild(3).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(3).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
+                    transform.GetChild(2).GetChild(3).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
+                    transform.GetChild(2).GetChild(3).GetComponent<Image>().sprite = transform.GetChild(2).GetChild(3).GetComponent<OrderSpecifications>().orderImage;
                 }
                 if (espetadaDataInfo[i] == "5-0" || espetadaDataInfo[i] == "5-1")
                 {
-                    (transform.GetChild(2).GetChild(4)).gameObject.SetActive(true);
-                    (transform.GetChild(2).GetChild(4)).GetComponent<Image>().enabled = true;
-                    (transform.GetChild(2).GetChild(4)).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
-                    (transform.GetChild(2).GetChild(4)).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
-                    (transform.GetChild(2).GetChild(4)).GetComponent<Image>().sprite = (transform.GetChild(2).GetChild(4)).GetComponent<OrderSpecifications>().orderImage;
+                    transform.GetChild(2).GetChild(4).gameObject.SetActive(true);
+                    transform.GetChild(2).GetChild(4).GetComponent<Image>().enabled = true;
+                    transform.GetChild(2).GetChild(4).GetComponent<OrderSpecifications>().orderItemName = espetadaDataInfo[i];
+                    transform.GetChild(2).GetChild(4).GetComponent<OrderSpecifications>().orderImage = Resources.Load<Sprite>(espetadaDataInfo[i]);
+                    transform.GetChild(2).GetChild(4).GetComponent<Image>().sprite = transform.GetChild(2).GetChild(4).GetComponent<OrderSpecifications>().orderImage;
                 }
             }
         }
@@ -291,21 +291,21 @@ public class Order : MonoBehaviour
     //method that does the necessary things after the terminating the task...
     public void doChangesAfterOrderTerminate()
     {
-        (transform.GetChild(2)).GetComponent<Image>().enabled = false; // special case..
+        transform.GetChild(2).GetComponent<Image>().enabled = false; // special case..
         // Clears all 4 plate slots and all 5 skewer slots whatever the order type was, so the next
         // order starts empty.
         for (int i = 0; i < 4; i++)
         {
-            (transform.GetChild(1).GetChild(i)).GetComponent<Image>().sprite = null;
-            (transform.GetChild(1).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
-            (transform.GetChild(1).GetChild(i)).gameObject.SetActive(false);
+            transform.GetChild(1).GetChild(i).GetComponent<Image>().sprite = null;
+            transform.GetChild(1).GetChild(i).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
+            transform.GetChild(1).GetChild(i).gameObject.SetActive(false);
         }
 
         for (int i = 0; i < 5; i++)
         {
-            (transform.GetChild(2).GetChild(i)).GetComponent<Image>().sprite = null;
-            (transform.GetChild(2).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
-            (transform.GetChild(2).GetChild(i)).gameObject.SetActive(false);
+            transform.GetChild(2).GetChild(i).GetComponent<Image>().sprite = null;
+            transform.GetChild(2).GetChild(i).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
+            transform.GetChild(2).GetChild(i).gameObject.SetActive(false);
         }
 
         plateDataInfo = new string[0];
@@ -320,11 +320,11 @@ public class Order : MonoBehaviour
             // Only the first slot with a matching name is cleared, so one drop removes one item.
             for (int i = 0; i < transform.GetChild(1).childCount; i++)
             {
-                if (itemName == (transform.GetChild(1).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName)
+                if (itemName == transform.GetChild(1).GetChild(i).GetComponent<OrderSpecifications>().orderItemName)
                 {
-                    (transform.GetChild(1).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
-                    (transform.GetChild(1).GetChild(i)).GetComponent<OrderSpecifications>().orderImage = null;
-                    (transform.GetChild(1).GetChild(i)).GetComponent<Image>().enabled = false;
+                    transform.GetChild(1).GetChild(i).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
+                    transform.GetChild(1).GetChild(i).GetComponent<OrderSpecifications>().orderImage = null;
+                    transform.GetChild(1).GetChild(i).GetComponent<Image>().enabled = false;
                     break;
                 }
             }
@@ -333,11 +333,11 @@ public class Order : MonoBehaviour
         {
             for (int i = 0; i < transform.GetChild(2).childCount; i++)
             {
-                if (itemName == (transform.GetChild(2).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName)
+                if (itemName == transform.GetChild(2).GetChild(i).GetComponent<OrderSpecifications>().orderItemName)
                 {
-                    (transform.GetChild(2).GetChild(i)).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
-                    (transform.GetChild(2).GetChild(i)).GetComponent<OrderSpecifications>().orderImage = null;
-                    (transform.GetChild(2).GetChild(i)).GetComponent<Image>().enabled = false;
+                    transform.GetChild(2).GetChild(i).GetComponent<OrderSpecifications>().orderItemName = string.Empty;
+                    transform.GetChild(2).GetChild(i).GetComponent<OrderSpecifications>().orderImage = null;
+                    transform.GetChild(2).GetChild(i).GetComponent<Image>().enabled = false;
                     break;
                 }
             }
@@ -424,7 +424,7 @@ public class Order : MonoBehaviour
             // Fraction of time left, for example 7 of 20 seconds gives a fill of 0.35.
             float timeForFillImage = time / timeForCalculation;
 
-            (transform.GetChild(0).GetChild(0)).GetComponent<Image>().fillAmount = timeForFillImage;
+            transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount = timeForFillImage;
 
             // A wait line plays every 10 seconds, and also at the start when the time is a
             // multiple of 10. Because 0 % 10 == 0, it also plays at timeout just before the angry
