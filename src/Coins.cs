@@ -101,7 +101,6 @@ public class Coins : MonoBehaviour
     }
     public void barFillCalculation(int coins)
     {
-        float tmpCoins = (float)coins;
         float tPercentOfCoins = ((float)coins/10);
         // Example: 20 coins with 4 customers adds 2/4 = 0.5 of the bar; fillAmount above 1 shows
         // as full.

@@ -120,7 +120,7 @@ public class CoinsFF : MonoBehaviour {
         // Every 10 coins fill one customer's share of the bar, e.g. 50 coins over 5 customers adds
         // 1.0, a full bar.
         float convertedcoins = coins / 10f;
-        float barFill = (float)convertedcoins / (float)levelTotalCustomers;
+        float barFill = convertedcoins / levelTotalCustomers;
 
         // The fill adds up with no cap; Image clamps its displayed fill to 1.
         percentageOfBar += barFill;

@@ -53,7 +53,6 @@ public class FFGameManager : MonoBehaviour
         for (int i = 0; i < orderLength; i++)
         {
             ordersFrom3D.Add(PlayerPrefs.GetString(Constants.orderNames + i, "Garbage"));
-            string str = PlayerPrefs.GetString(Constants.orderNames + i, "Garbage");
 
         }
         orderManagerFF.showOrderList();

@@ -38,7 +38,7 @@ public class ItemDragFF : MonoBehaviour, IDragHandler,IBeginDragHandler , IEndDr
 		// Only a childless source spawns a copy, so dragging a copy (which carries cloneChild)
 		// drags that copy itself rather than spawning again.
 		if (isMoveable && this.transform.childCount == 0) {
-			cloneObject = Instantiate (this.gameObject, transform.position, Quaternion.identity) as GameObject;
+			cloneObject = Instantiate (this.gameObject, transform.position, Quaternion.identity);
 			cloneObject.name = transform.name;
 			// The copy has its own ItemDragFF, and it must point at itself so that later drop,
 			// return and trash calls move the copy.
@@ -50,7 +50,7 @@ public class ItemDragFF : MonoBehaviour, IDragHandler,IBeginDragHandler , IEndDr
 			cloneObject.GetComponent<RectTransform>().pivot = new Vector2 (0.5f,0.5f);
 			cloneObject.transform.localScale = new Vector3 (1, 1, 1);
 			cloneObject.transform.SetParent (parent.transform);
-			cloneChild = Instantiate (dumyObjectForCloneChild.gameObject, cloneObject.transform.position, Quaternion.identity) as GameObject;
+			cloneChild = Instantiate (dumyObjectForCloneChild.gameObject, cloneObject.transform.position, Quaternion.identity);
 			cloneChild.transform.SetParent (cloneObject.transform);
 			cloneChild.transform.localScale = new Vector3 (1, 1, 1);
 		}

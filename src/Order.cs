@@ -420,7 +420,6 @@ public class Order : MonoBehaviour
 
         while (true)
         {
-            float timeForDivision = time; // used for calculations...
             // Fraction of time left, for example 7 of 20 seconds gives a fill of 0.35.
             float timeForFillImage = time / timeForCalculation;
 

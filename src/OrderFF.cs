@@ -329,13 +329,12 @@ public class OrderFF : MonoBehaviour
         // to 19. It also plays at the start because time equals the full duration, and again at 0.
         var random = Random.Range(10, 20);
         requiredInfoTosendBackForCalculation[0] = time;
-        float timeForCalculation = (float)time;
+        float timeForCalculation = time;
         while (true)
         {
-            float timeForDivision = (float)time;
             // The fill ratio goes from 1 down to 0. With 30 seconds, after 12 ticks time is 18,
             // giving 18/30 = 0.6.
-            float timeForFillImage = (timeForDivision / timeForCalculation);
+            float timeForFillImage = time / timeForCalculation;
             transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount = timeForFillImage;
             if (time % random == 0)
             {

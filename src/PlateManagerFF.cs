@@ -105,25 +105,16 @@ public class PlateManagerFF : MonoBehaviour
     /// </summary>
     public void changeSizeOfItems(int plateNumber, GameObject burgerForPlacement)
     {
-        float width;
-        width = burgerForPlacement.GetComponent<RectTransform>().rect.width;
-
-        float height;
-        height = burgerForPlacement.GetComponent<RectTransform>().rect.height;
-
-        float width1 = width - 12f;
-        float height1 = height - 12f;
-
-        float width2 = width - 15f;
-        float height2 = height - 15f;
+        float width = burgerForPlacement.GetComponent<RectTransform>().rect.width;
+        float height = burgerForPlacement.GetComponent<RectTransform>().rect.height;
 
         if (plateNumber == 2 || plateNumber == 3)
         {
-            burgerForPlacement.GetComponent<RectTransform>().sizeDelta = new Vector2(width1, height1);
+            burgerForPlacement.GetComponent<RectTransform>().sizeDelta = new Vector2(width - 12f, height - 12f);
         }
         else if (plateNumber == 4 || plateNumber == 5)
         {
-            burgerForPlacement.GetComponent<RectTransform>().sizeDelta = new Vector2(width2, height2);
+            burgerForPlacement.GetComponent<RectTransform>().sizeDelta = new Vector2(width - 15f, height - 15f);
         }
     }
 

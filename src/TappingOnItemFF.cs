@@ -17,7 +17,7 @@ public class TappingOnItemFF : MonoBehaviour , IPointerClickHandler {
 	}
 
 	public void OnPointerClick(PointerEventData eventData) {
-		cloneOfItem = Instantiate (this.gameObject, transform.position, Quaternion.identity) as GameObject;
+		cloneOfItem = Instantiate (this.gameObject, transform.position, Quaternion.identity);
 		cloneOfItem.GetComponent<Image> ().sprite = this.GetComponent<ItemSpecificationsFF> ().normalImage;
 		cloneOfItem.GetComponent<Image> ().enabled = true;
 		cloneOfItem.GetComponent<Image> ().SetNativeSize ();

@@ -102,10 +102,9 @@ public class Trash : MonoBehaviour
     }
     public void cutCoinsAndRunAnimation()
     {
-        int coinsToDecrease = Constants.trashedCoins;
         int totalpresentCoins = PlayerPrefs.GetInt(Constants.totalCoins, 0);
         // No floor is applied, so the total can go negative.
-        totalpresentCoins -= coinsToDecrease;
+        totalpresentCoins -= Constants.trashedCoins;
         PlayerPrefs.SetInt(Constants.totalCoins, totalpresentCoins);
         gameManager.showCoinsGm();
         transform.GetChild(0).gameObject.SetActive(true);

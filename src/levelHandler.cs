@@ -138,8 +138,6 @@ public class levelHandler : MonoBehaviour
 
         PlayerPrefs.SetInt("ServedCustomers", servedCustomers);
 
-        servedCustomers = servedCustomers;
-
 
         PlayerPrefs.SetInt("RemainingCustomers", remainingCustomers);
     }
