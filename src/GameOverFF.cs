@@ -155,7 +155,7 @@ public class GameOverFF : MonoBehaviour {
 			yield return new WaitForSeconds (time);
 		}
 		this.transform.GetChild(4).GetChild(2).GetChild(0).GetComponent<Text>().text = score.ToString();
-		this.transform.GetChild(4).GetChild(2).GetChild(0).transform.localScale = new Vector3 (1, 1, 1);
+		this.transform.GetChild(4).GetChild(2).GetChild(0).transform.localScale = Vector3.one;
 	}
 
 	IEnumerator runCounting(float time){
@@ -173,7 +173,7 @@ public class GameOverFF : MonoBehaviour {
 			yield return new WaitForSeconds (time);
 		}
 		this.transform.GetChild(3).GetChild(1).GetComponent<Text>().text = totalCoins.ToString();
-		this.transform.GetChild(3).GetChild(1).transform.localScale = new Vector3 (1, 1, 1);
+		this.transform.GetChild(3).GetChild(1).transform.localScale = Vector3.one;
 	}
 
 	public void runAd() {

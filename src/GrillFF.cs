@@ -75,7 +75,7 @@ public class GrillFF : MonoBehaviour
         // changeOpacityOfImage fades it in during cooking.
         cloneChild = Instantiate(itemOnGrillForCook, itemOnGrillForCook.transform.position, Quaternion.identity);
         cloneChild.transform.SetParent(itemOnGrillForCook.transform);
-        cloneChild.transform.localScale = new Vector3(1, 1, 1);
+        cloneChild.transform.localScale = Vector3.one;
         cloneChild.GetComponent<Image>().sprite = itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().cookImage;
         cloneChild.GetComponent<Image>().color = new Color(255, 255, 255, 0);
         transform.GetChild(4).gameObject.SetActive(true);
@@ -86,7 +86,7 @@ public class GrillFF : MonoBehaviour
         smokeClone.transform.SetParent(itemOnGrillForCook.transform);
         cloneChild.GetComponent<Image>().SetNativeSize();
 
-        itemOnGrillForCook.transform.localScale = new Vector3(1, 1, 1);
+        itemOnGrillForCook.transform.localScale = Vector3.one;
         cookCoroutine = StartCoroutine(cookItem(Constants.cookingfTimeOfSteak));
     }
     public void itemIsCooked()

@@ -31,7 +31,7 @@ public class ItemDragFF : MonoBehaviour, IDragHandler,IBeginDragHandler , IEndDr
 			point.z = 100f;
 			point.y = point.y + 20f;
 			cloneObject.transform.position = camera.ScreenToWorldPoint (point);
-			cloneObject.transform.localScale = new Vector3 (1, 1, 1);
+			cloneObject.transform.localScale = Vector3.one;
 		}
 	}
 	public void OnBeginDrag(PointerEventData eventData) {
@@ -48,11 +48,11 @@ public class ItemDragFF : MonoBehaviour, IDragHandler,IBeginDragHandler , IEndDr
 			cloneObject.GetComponent<RectTransform>().anchorMin = new Vector2 (0.5f,0.5f);
 			cloneObject.GetComponent<RectTransform>().anchorMax = new Vector2 (0.5f,0.5f);
 			cloneObject.GetComponent<RectTransform>().pivot = new Vector2 (0.5f,0.5f);
-			cloneObject.transform.localScale = new Vector3 (1, 1, 1);
+			cloneObject.transform.localScale = Vector3.one;
 			cloneObject.transform.SetParent (parent.transform);
 			cloneChild = Instantiate (dumyObjectForCloneChild.gameObject, cloneObject.transform.position, Quaternion.identity);
 			cloneChild.transform.SetParent (cloneObject.transform);
-			cloneChild.transform.localScale = new Vector3 (1, 1, 1);
+			cloneChild.transform.localScale = Vector3.one;
 		}
 		// Plates are lifted one level up during the drag, and OnEndDrag puts them back under
 		// parent. If no copy was made, cloneObject is whatever was assigned before.

@@ -291,7 +291,7 @@ public class PlateFF : MonoBehaviour
             Destroy(saucedOnPlate.GetComponent<BoxCollider2D>());
             Destroy(saucedOnPlate.GetComponent<ItemDragFF>());
             placedItems[3] = saucedOnPlate;
-            saucedOnPlate.transform.localScale = new Vector3(1, 1, 1);
+            saucedOnPlate.transform.localScale = Vector3.one;
             
             gameObject.GetComponent<ItemSpecificationsFF>().productId = ProductsGame.instance.hotDogId(hotDogInformations);
         }
@@ -382,8 +382,8 @@ public class PlateFF : MonoBehaviour
 
         bunForPlaceOnPlate.transform.SetParent(transform);
         bunCloseClone.transform.SetParent(transform);
-        bunForPlaceOnPlate.transform.localScale = new Vector3(1, 1, 1);
-        bunCloseClone.transform.localScale = new Vector3(1, 1, 1);
+        bunForPlaceOnPlate.transform.localScale = Vector3.one;
+        bunCloseClone.transform.localScale = Vector3.one;
 
     }
 

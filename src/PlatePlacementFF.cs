@@ -70,7 +70,7 @@ public class PlatePlacementFF : MonoBehaviour
         plateForPlace.tag = gameObject.tag;
         plateForServeOrder.transform.position = gameObject.transform.position;
         plateForServeOrder.transform.SetParent(gameObject.transform);
-        plateForServeOrder.transform.localScale = new Vector3(1, 1, 1);
+        plateForServeOrder.transform.localScale = Vector3.one;
         isPlatePlaced = true;  
     }
     //this function adds a trigger collider to the active plate on table

@@ -24,7 +24,7 @@ public class TappingOnItemFF : MonoBehaviour , IPointerClickHandler {
 		// The copy must point at itself, because its own handler will report cloneOfItem if it is
 		// tapped.
 		cloneOfItem.GetComponent<TappingOnItemFF> ().cloneOfItem = cloneOfItem;
-		cloneOfItem.transform.localScale = new Vector3 (1, 1, 1);
+		cloneOfItem.transform.localScale = Vector3.one;
 		tappedOnItems ();
 		tableManagerFF.tappedOnItemTM (cloneOfItem);
 	}

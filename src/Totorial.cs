@@ -40,7 +40,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand, platePosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveToPlateOrder);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveToPlateOrder);
         }
         else
         {
@@ -56,7 +56,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.platePlaceTotrial, 0) == 0)
         {
             LeanTween.move(hand, orderPosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(platePlaceTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(platePlaceTot);
         }
         else
         {
@@ -69,7 +69,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand, steakGrill.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveToSteakGrill);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveToSteakGrill);
         }
         else
         {
@@ -81,7 +81,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.steakTotrial, 0) == 0)
         {
             LeanTween.move(hand, steakPosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(steakGrillTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(steakGrillTot);
         }
         else
         {
@@ -94,7 +94,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand, vegiGrill.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveToVegiGrill);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveToVegiGrill);
         }
         else
         {
@@ -107,7 +107,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.vegiTotrial, 0) == 0)
         {
             LeanTween.move(hand, vegiPosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(vegiGrillTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(vegiGrillTot);
         }
         else
         {
@@ -123,7 +123,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand, vegiGrill.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveToOrder);    
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveToOrder);    
         }
         else
         {
@@ -135,7 +135,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.vegiCookTotrial, 0) == 0)
         {
             LeanTween.move(hand, orderPosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(startCookVegiTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(startCookVegiTot);
         }
         else
         {
@@ -148,7 +148,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand, steakGrill.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveSteakToOrder);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveSteakToOrder);
         }
         else
         {
@@ -160,7 +160,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.steakCookTotrial, 0) == 0)
         {
             LeanTween.move(hand, orderPosition.transform.position, 0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(startCookSteakTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(startCookSteakTot);
         }
         else
         {
@@ -173,7 +173,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand,steakGrill.transform.position,0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveSteakToTrash);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveSteakToTrash);
         }
         else
         {
@@ -185,7 +185,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.steakBurnTotrial, 0) == 0)
         {
             LeanTween.move(hand,trashPosition.transform.position,0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(startTrashSteakTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(startTrashSteakTot);
         }
         else
         {
@@ -198,7 +198,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             LeanTween.move(hand,vegiGrill.transform.position,0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(moveVegiToTrash);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(moveVegiToTrash);
         }
         else
         {
@@ -210,7 +210,7 @@ public class Totorial : MonoBehaviour
         if (PlayerPrefs.GetInt(Constants.vegiBurnTotrial, 0) == 0)
         {
             LeanTween.move(hand,trashPosition.transform.position,0.8f);
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(startTrashVegiTot);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(startTrashVegiTot);
         }
         else
         {
@@ -227,7 +227,7 @@ public class Totorial : MonoBehaviour
                // Swapping between the two hand sprites every 0.8 s shows a tap without moving the
                // hand.
                hand.GetComponent<Image>().sprite = handImage1;
-            LeanTween.scale(dumy, new Vector3(1,1,1),0.8f).setOnComplete(TotorialOfBowlHandImageChange);
+            LeanTween.scale(dumy, Vector3.one,0.8f).setOnComplete(TotorialOfBowlHandImageChange);
         }
         else
         {
@@ -240,7 +240,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.GetComponent<Image>().sprite = handImage2;
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(startTotorialOfBowl);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(startTotorialOfBowl);
         }
         else
         {
@@ -255,7 +255,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.GetComponent<Image>().sprite = handImage1;
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(tapOnEspitadeGrill2);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(tapOnEspitadeGrill2);
         }
         else
         {
@@ -272,7 +272,7 @@ public class Totorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.GetComponent<Image>().sprite = handImage2;
-            LeanTween.scale(dumy, new Vector3(1, 1, 1), 0.8f).setOnComplete(tapOnEspitadeGrill);
+            LeanTween.scale(dumy, Vector3.one, 0.8f).setOnComplete(tapOnEspitadeGrill);
         }
         else
         {
