@@ -22,15 +22,15 @@ public class CoinsAnimationScriptFF : MonoBehaviour {
         Animation coinAnim = transform.GetComponent<Animation>();
         // The Animation component needs a clip named exactly like this GameObject, or the lookup
         // fails.
-        string textAnim = coinAnim[transform.name].name;
-        coinAnim.Play(textAnim);
+        string clipName = coinAnim[transform.name].name;
+        coinAnim.Play(clipName);
     }
 
     public void runCoinsBarAnimation()
     {
         Animation coinAnim = coinsBar.GetComponent<Animation>();
-        string textAnim = coinAnim["Coin Bar"].name;
-        coinAnim.Play(textAnim);
+        string clipName = coinAnim["Coin Bar"].name;
+        coinAnim.Play(clipName);
     }
     // Update is called once per frame
     void Update () {

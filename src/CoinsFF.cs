@@ -131,8 +131,8 @@ public class CoinsFF : MonoBehaviour {
     public void showCoins()
     {
         Animation coinAnim = transform.GetChild(1).GetComponent<Animation>();
-        string textAnim = coinAnim["Coin Bar"].name;
-        coinAnim.Play(textAnim);
+        string clipName = coinAnim["Coin Bar"].name;
+        coinAnim.Play(clipName);
         totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
     }

@@ -196,8 +196,8 @@ public class GameOverFF : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("isRateUsCalled", 0) == 0) {
 			rateUsDialogue.transform.parent.gameObject.SetActive (true);
 			Animation anim = rateUsDialogue.GetComponent<Animation> ();
-			string name = anim ["Rate Us Dialogue Animation"].name;
-			anim.Play (name);
+			string clipName = anim ["Rate Us Dialogue Animation"].name;
+			anim.Play (clipName);
 		}
 	}
 
@@ -222,8 +222,8 @@ public class GameOverFF : MonoBehaviour {
 
 	private void closeDialogueOfRateUS() {
 		Animation anim = rateUsDialogue.GetComponent<Animation> ();
-		string name = anim ["Rate US Down Animation"].name;
-		anim.Play (name);
+		string clipName = anim ["Rate US Down Animation"].name;
+		anim.Play (clipName);
 		// Waits 1 s so the close animation can finish before the dialogue's parent is hidden.
 		StartCoroutine (doOfParentOfRateDialogue());
 	}

@@ -327,20 +327,20 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		gp_3.SetActive (true);
 	}
 
-	private void objective_text(string temp){
-		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = temp;
+	private void objective_text(string text){
+		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = text;
 	}
     
-    private void objective_textSec(int temp)
+    private void objective_textSec(int objectiveNumber)
     {
-        secObjective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = secObjective[temp];
+        secObjective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = secObjective[objectiveNumber];
     }
 
-    public void openSecondaryObjective(int temp)
+    public void openSecondaryObjective(int objectiveNumber)
     {
         
         secObjective_dailoug.SetActive(true);
-        objective_textSec(temp);
+        objective_textSec(objectiveNumber);
     }
 
     public void Ok_dailoug_pressed(){

@@ -88,8 +88,8 @@ public class LevelManagerFF : MonoBehaviour {
 		targetScreen.transform.GetChild(3).GetChild(0).GetComponent<Text> ().text = totalCutomers.ToString();
 		targetScreen.transform.parent.gameObject.SetActive (true);
 		Animation anim = targetScreen.GetComponent<Animation> ();
-		string text = anim ["Target screen"].name;
-		anim.Play (text);
+		string clipName = anim ["Target screen"].name;
+		anim.Play (clipName);
 	}
 
 	public void clickOnPlayButton() {
@@ -97,8 +97,8 @@ public class LevelManagerFF : MonoBehaviour {
 			buttonSource.PlayOneShot (buttonSound, 1f);
 		}
 		Animation anim = targetScreen.GetComponent<Animation> ();
-		string text = anim ["Target screen pop down"].name;
-		anim.Play (text);
+		string clipName = anim ["Target screen pop down"].name;
+		anim.Play (clipName);
 		ffGameManager.playGame ();
 	}
 

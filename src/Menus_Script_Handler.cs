@@ -222,24 +222,24 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases {
 
    
 
-    public void aboutUsDialoug (bool temp) {
+    public void aboutUsDialoug (bool show) {
         if (SoundManager_Script._instance != null)
             SoundManager_Script._instance.buttonClickSound ();
-        if (temp) {
+        if (show) {
             aboutUs_Dialoug.SetActive (true);
         }
-        else if (!temp) {
+        else if (!show) {
             aboutUs_Dialoug.SetActive (false);
         }
 
     }
-    public void settingsDialoug (bool temp) {
+    public void settingsDialoug (bool show) {
         if (SoundManager_Script._instance != null)
             SoundManager_Script._instance.buttonClickSound ();
-        if (temp) {
+        if (show) {
             settings_Dialoug.SetActive (true);
         }
-        else if (!temp) {
+        else if (!show) {
             settings_Dialoug.SetActive (false);
         }
 
@@ -290,12 +290,12 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases {
         level_selection_initaliztion ();
     }
 
-    public void changeQuality_Settings (int temp) {
+    public void changeQuality_Settings (int quality) {
         if (SoundManager_Script._instance != null)
             SoundManager_Script._instance.buttonClickSound ();
         // Buttons pass 1 to 3 (low, medium, high), which map to quality levels 1, 3 and 5; any
         // other value changes nothing.
-        switch (temp) {
+        switch (quality) {
             case 1:
                 // Passing false skips expensive changes such as antialiasing, which are then set
                 // directly below.

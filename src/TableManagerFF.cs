@@ -58,19 +58,19 @@ public class TableManagerFF : MonoBehaviour {
 		ffGameManager.firesPlacedGM ();
 	}
 
-	public void addDragScriptOnFries(GameObject addDragScriptOnFries , int friesNumber) {
-		addDragScriptOnFries.gameObject.AddComponent<ItemDragFF>();
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().isMoveable = true;
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().cloneObject = addDragScriptOnFries;
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().parent = parentForFriesDrag;
+	public void addDragScriptOnFries(GameObject friesItem , int friesNumber) {
+		friesItem.gameObject.AddComponent<ItemDragFF>();
+		friesItem.GetComponent<ItemDragFF> ().isMoveable = true;
+		friesItem.GetComponent<ItemDragFF> ().cloneObject = friesItem;
+		friesItem.GetComponent<ItemDragFF> ().parent = parentForFriesDrag;
 		// Reparenting to its own transform has no lasting effect here.
-		addDragScriptOnFries.transform.SetParent (addDragScriptOnFries.transform);
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().positionObject = positionOfFries [friesNumber];
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().camera = cameraForFriesDrag;
+		friesItem.transform.SetParent (friesItem.transform);
+		friesItem.GetComponent<ItemDragFF> ().positionObject = positionOfFries [friesNumber];
+		friesItem.GetComponent<ItemDragFF> ().camera = cameraForFriesDrag;
 		// The index i ties each fries slot to the same index in positionOfFries, so both arrays
 		// must be the same length.
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().tableManagerFF = this.GetComponent<TableManagerFF>();
-		addDragScriptOnFries.GetComponent<ItemDragFF> ().dumyObjectForCloneChild = dumyObjectForCloneOfChild;
+		friesItem.GetComponent<ItemDragFF> ().tableManagerFF = this.GetComponent<TableManagerFF>();
+		friesItem.GetComponent<ItemDragFF> ().dumyObjectForCloneChild = dumyObjectForCloneOfChild;
 	}
 
 	/// <summary>

@@ -46,11 +46,11 @@ public class Tutorial : MonoBehaviour
 			hand.transform.position = position.transform.position;
 			// The hand only starts pulsing while this object is active, since tweens on an
 			// inactive tutorial would keep looping unseen.
-			startClicking1(position);
+			startClicking(position);
 		}
 	}
 
-	void startClicking1(GameObject position)
+	void startClicking(GameObject position)
 	{
 		// Killing old tweens first stops a previous pulse or drag loop from running alongside the
 		// new one.
@@ -65,7 +65,7 @@ public class Tutorial : MonoBehaviour
 			}
 			hand.transform.DOScale(Vector3.one, 0.3f).OnComplete(() =>
 			{
-				startClicking1(position);
+				startClicking(position);
 			}
 			);
 		}
