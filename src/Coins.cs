@@ -77,14 +77,14 @@ public class Coins : MonoBehaviour
     {
         // Example: 5 customers gives a limit of 2; up to 2 served is one star, 3 or 4 is two, all
         // 5 is three.
-        int customerCeil = (int)(levelTotalCustomers / 2);
-        if (customerCounter<=customerCeil)
+        int counterForOneStar = (int)(levelTotalCustomers / 2);
+        if (customerCounter<=counterForOneStar)
         {
             
             transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = star;
             numberOfStarsAchieved = 1;
         }
-        if (customerCounter > customerCeil)
+        if (customerCounter > counterForOneStar)
         {
             transform.GetChild(0).GetChild(2).GetComponent<Image>().sprite = star;
             numberOfStarsAchieved = 2;

@@ -53,7 +53,7 @@ public class CoinsFF : MonoBehaviour {
         float platesCounterInOrder = information[1];
         int coinsOfOrder = information[2];
         // Integer halving rounds down, e.g. 15 coins gives 7.
-        int coinsForFirstCondtion = coinsOfOrder / 2;
+        int halfOfCoins = coinsOfOrder / 2;
         int numberOfCoinsAdd = 0;
         // condition of coins
         float orderCompletionPercentage = (platesCounterInOrder / totalPlatesInOrder) * 100;
@@ -63,7 +63,7 @@ public class CoinsFF : MonoBehaviour {
         }
         else
         {
-            numberOfCoinsAdd = coinsForFirstCondtion;
+            numberOfCoinsAdd = halfOfCoins;
         }
         if (isSoundOn)
         {

@@ -331,7 +331,7 @@ public class FFGameManager : MonoBehaviour
     }
     public void placeFriesForRefillGM(int friesNumber)
     {
-        tableManagerFF.placeOtherGlassForFilledTM(friesNumber);
+        tableManagerFF.placeFriesForRefillTM(friesNumber);
     }
     public void placeItemOnOriginalPlaceGM(GameObject dropedItem)
     {
@@ -357,7 +357,7 @@ public class FFGameManager : MonoBehaviour
     {
         tableManagerFF.friesCookedTM();
     }
-    public void firesPlacedGM()
+    public void friesPlacedGM()
     {
         friesFF.friesPlaced();
     }

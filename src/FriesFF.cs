@@ -64,7 +64,7 @@ public class FriesFF : MonoBehaviour, IPointerClickHandler
             }
         }
     }
-    public void firesCooked()
+    public void friesCooked()
     {
         if (isSoundOn == true)
         {
@@ -115,7 +115,7 @@ public class FriesFF : MonoBehaviour, IPointerClickHandler
             changeOpcityOfCookImage();
             if (time == 0)
             {
-                firesCooked();
+                friesCooked();
                 break;
             }
 

@@ -98,7 +98,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		PlayerPrefs.SetInt ("ChartBoastPart", 1);
         if (selectedLevel_Prefs < totalLevels.Length)
         {
-            loadNextLevel(selectedLevel_Prefs);
+            loadSelectedLevel(selectedLevel_Prefs);
         }
         StartCoroutine (loadScreenDisplay ());
 	}
@@ -106,7 +106,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// <summary>
 	/// Activates the level object and hands control to the on-foot player and camera.
 	/// </summary>
-	void loadNextLevel(int levelNumber){
+	void loadSelectedLevel(int levelNumber){
         totalLevels [levelNumber].SetActive(true);
 		thirdPersonPlayer.SetActive (true);
 		loadThirdPersonControls ();
@@ -352,7 +352,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 		// The gameplay buttons come back 2 s after the objective is closed.
-		StartCoroutine (disable_game_play_buttons_on_start (2f));
+		StartCoroutine (delayed_show_game_play_buttons (2f));
 	}
 
     public void Ok_dailoug_pressedSec()
@@ -377,8 +377,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         }
     }
 
-	IEnumerator disable_game_play_buttons_on_start(float disable_time) {
-		yield return new WaitForSeconds (disable_time);
+	IEnumerator delayed_show_game_play_buttons(float delay_time) {
+		yield return new WaitForSeconds (delay_time);
 		show_all_game_play_buttons ();
 	}
 

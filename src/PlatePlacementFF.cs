@@ -39,7 +39,7 @@ public class PlatePlacementFF : MonoBehaviour
     public void placePlateOnTable(GameObject plateForPlace)
     {
         plateForServeOrder = plateForPlace;
-        copyComponent();
+        addTriggerCollider();
 
         if (isBugerPlate)
         {
@@ -74,7 +74,7 @@ public class PlatePlacementFF : MonoBehaviour
         isPlatePlaced = true;  
     }
     //this function adds a trigger collider to the active plate on table
-    public void copyComponent()
+    public void addTriggerCollider()
     {
         plateForServeOrder.AddComponent<BoxCollider2D>();
         plateForServeOrder.GetComponent<BoxCollider2D>().isTrigger = true;

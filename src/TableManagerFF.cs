@@ -38,7 +38,7 @@ public class TableManagerFF : MonoBehaviour {
 
 	/// <summary>
 	/// Fills every empty fries slot and makes it draggable. The first child of the parent is a drag
-	/// hint, shown until the first fries drag (see placeOtherGlassForFilledTM).
+	/// hint, shown until the first fries drag (see placeFriesForRefillTM).
 	/// </summary>
 	public void friesCookedTM() {
 		for (int i = 0; i < fries.Length; i++) {
@@ -50,12 +50,12 @@ public class TableManagerFF : MonoBehaviour {
 				Animation anim = fries[i].GetComponent<Animation>();
 				anim.Play();
 				fries[i].GetComponent<Image>().enabled = true;
-				// Each refill adds a new ItemDragFF, and placeOtherGlassForFilledTM destroys it,
+				// Each refill adds a new ItemDragFF, and placeFriesForRefillTM destroys it,
 				// so a slot never holds two.
 				addDragScriptOnFries(fries[i] , i);
 			}
 		}
-		ffGameManager.firesPlacedGM ();
+		ffGameManager.friesPlacedGM ();
 	}
 
 	public void addDragScriptOnFries(GameObject friesItem , int friesNumber) {
@@ -77,7 +77,7 @@ public class TableManagerFF : MonoBehaviour {
 	/// Clears one fries slot after use. On the first use it also marks the drag hint as seen so it
 	/// never shows again.
 	/// </summary>
-	public void placeOtherGlassForFilledTM(int friesNumber) {
+	public void placeFriesForRefillTM(int friesNumber) {
 		if (PlayerPrefs.GetInt(Constants.DragFriesOnOrder , 0) == 0) {
 			PlayerPrefs.SetInt(Constants.DragFriesOnOrder , 1);
 			this.transform.parent.GetChild (0).gameObject.SetActive (false);

@@ -78,7 +78,7 @@ public class TrashFF : MonoBehaviour
 
             ffGameManager.showCoinsGm();
             ffGameManager.trashItemGM(trashedItem);
-            StartCoroutine(waitForDelete(0.5f));
+            StartCoroutine(closeTrashCover(0.5f));
             // 3 tells the game manager the drop landed in the trash; 4 means it missed.
             ffGameManager.setTriggerOfGameManager = 3;
 
@@ -102,7 +102,7 @@ public class TrashFF : MonoBehaviour
         }
     }
 
-    IEnumerator waitForDelete(float time)
+    IEnumerator closeTrashCover(float time)
     {
         yield return new WaitForSeconds(time);
         transform.GetComponent<Image>().sprite = trashLids[1];
