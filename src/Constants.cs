@@ -42,8 +42,8 @@ public static class Constants
     public const string tapOnEspetadaTotrial = "TapOnEspetadaTotrial";
 
     // game values
-    public const int cookingfTimeOfSteak = 5;
+    public const int cookingTimeOfSteak = 5;
     public const int pickTimeOfSteak = 10;
-    public const int cookingfTimeOfFries = 5;
+    public const int cookingTimeOfFries = 5;
     public const int trashedCoins = 5;
 }

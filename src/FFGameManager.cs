@@ -192,7 +192,7 @@ public class FFGameManager : MonoBehaviour
         }
         if (setTriggerOfGameManager == 1)
         {
-            plateManagerFF.checkIfVegiTableAndKachPlacePlaceIt(dropedItem);
+            plateManagerFF.checkTriggerAndPlaceVegiOrKatchupPM(dropedItem);
         }
         if (setTriggerOfGameManager == 2)
         {

@@ -60,7 +60,7 @@ public class FriesFF : MonoBehaviour, IPointerClickHandler
                 transform.GetChild(2).GetComponent<Image>().enabled = true;
                 transform.GetChild(3).gameObject.SetActive(true);
                 tappedOnItems();
-                StartCoroutine(startFriesCooking(Constants.cookingfTimeOfFries));
+                StartCoroutine(startFriesCooking(Constants.cookingTimeOfFries));
             }
         }
     }

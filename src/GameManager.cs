@@ -99,7 +99,7 @@ public class GameManager : MonoBehaviour
     }
 
     #region STATIONS
-    public void placeItemOnOriginalPlcaeGM(GameObject dropedItem)
+    public void placeItemOnOriginalPlaceGM(GameObject dropedItem)
     {
         // Each item sits under the station it belongs to.
         LeanTween.move(dropedItem, dropedItem.transform.parent.position, 0.3f);

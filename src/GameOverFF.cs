@@ -225,10 +225,10 @@ public class GameOverFF : MonoBehaviour {
 		string clipName = anim ["Rate US Down Animation"].name;
 		anim.Play (clipName);
 		// Waits 1 s so the close animation can finish before the dialogue's parent is hidden.
-		StartCoroutine (doOfParentOfRateDialogue());
+		StartCoroutine (doOffParentOfRateDialogue());
 	}
 
-	IEnumerator doOfParentOfRateDialogue() {
+	IEnumerator doOffParentOfRateDialogue() {
 		yield return new WaitForSeconds (1f);
 		rateUsDialogue.transform.parent.gameObject.SetActive (false);
 	}

@@ -87,7 +87,7 @@ public class GrillFF : MonoBehaviour
         cloneChild.GetComponent<Image>().SetNativeSize();
 
         itemOnGrillForCook.transform.localScale = Vector3.one;
-        cookCoroutine = StartCoroutine(cookItem(Constants.cookingfTimeOfSteak));
+        cookCoroutine = StartCoroutine(cookItem(Constants.cookingTimeOfSteak));
     }
     public void itemIsCooked()
     {

@@ -155,7 +155,7 @@ public class OrderManagerFF : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
     }
-    public void termiateOrdersTomeOutOM()
+    public void terminateOrdersTimeOutOM()
     {
         var numberOfOrders = orders.Length;
         for (int i = 0; i < numberOfOrders; i++)

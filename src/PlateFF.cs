@@ -73,7 +73,7 @@ public class PlateFF : MonoBehaviour
 
     }
 
-    public void placehotDagOnPlate(GameObject hotDogForPlacement)
+    public void placeHotDogOnPlate(GameObject hotDogForPlacement)
     {
         isBunPlaced = true;  
 
@@ -254,7 +254,7 @@ public class PlateFF : MonoBehaviour
         }
 
         // These writes assume placedItems was already sized by the caller; calling this before
-        // placeBurgerOnPlate or placehotDagOnPlate would throw.
+        // placeBurgerOnPlate or placeHotDogOnPlate would throw.
         placedItems[0] = bunForPlaceOnPlate;
         placedItems[1] = bunCloseClone;
         itemCounter = 1;

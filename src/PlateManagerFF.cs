@@ -70,7 +70,7 @@ public class PlateManagerFF : MonoBehaviour
                     && burgerForPlacement.GetComponent<ItemSpecificationsFF>().isHotDog)
                     {                        
                         changeSizeOfItems(i, burgerForPlacement);
-                        platesPlaced[i].GetComponent<PlateFF>().placehotDagOnPlate(burgerForPlacement);
+                        platesPlaced[i].GetComponent<PlateFF>().placeHotDogOnPlate(burgerForPlacement);
                         isBurgerPlaced = true;
                         break;
                     }
@@ -177,7 +177,7 @@ public class PlateManagerFF : MonoBehaviour
     /// The same scan for vegetables and sauce. Here 1 means it was handed to a plate, which may
     /// still refuse it, and 2 means no plate matched.
     /// </summary>
-    public void checkIfVegiTableAndKachPlacePlaceIt(GameObject dropedItem)
+    public void checkTriggerAndPlaceVegiOrKatchupPM(GameObject dropedItem)
     {
         for (int i = 0, j = platesPlaced.Length; i < j; i++)
         {

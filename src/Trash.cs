@@ -61,7 +61,7 @@ public class Trash : MonoBehaviour
         else
         {
             gameManager.setTriggerFlag = 4;
-            gameManager.placeItemOnOriginalPlcaeGM(dropedItem);
+            gameManager.placeItemOnOriginalPlaceGM(dropedItem);
         }
     }
     public void trashItem(GameObject trashedItem)

@@ -181,7 +181,7 @@ public class KitchenOrdersTests : GameTest
         PlayLevel(1);
         for (int slot = 0; slot < 3; slot++) LoadOrder(slot, 30, Fries);
         Do("wait 1");
-        Get<OrderManagerFF>("Orders").termiateOrdersTomeOutOM();
+        Get<OrderManagerFF>("Orders").terminateOrdersTimeOutOM();
         string ended = Do("wait 0.6");
         Assert.Contains("[audio] male angry", ended);
         Assert.DoesNotContain("happy", ended);
