@@ -70,8 +70,7 @@ public class FriesFF : MonoBehaviour, IPointerClickHandler
         {
             itemPlaceSource.PlayOneShot(cookedFries, 1f);
         }
-        // The Color constructor clamps to 0-1, so this is white with alpha 0, hiding the overlay
-        // until the next cook.
+        // Alpha 0 hides the overlay until the next cook.
         transform.GetChild(0).GetChild(0).GetComponent<Image>().color = new Color(255, 255, 255, 0);
         transform.GetChild(0).GetComponent<Image>().sprite = fries[1];
         ffGameManager.friesCookedGM();

@@ -27,7 +27,7 @@ public class ItemSpecificationsFF : MonoBehaviour {
 	public bool isKatchup = false;
 
 	/// <summary>
-	/// Read elsewhere; nothing in the code shown sets or reads it.
+	/// Set when the item leaves its grill for a plate or the trash, so GrillManagerFF frees that grill.
 	/// </summary>
 	public bool canDoChangesOnGrill = false;
 	// Use this for initialization

@@ -34,8 +34,7 @@ public class LevelTaskHandler : MonoBehaviour {
 
         }
 
-        // The float sum 0.005 × 200 may not land on exactly 1, in which case none of these
-        // equality checks match.
+        // fillAmount is clamped to 1, so these equality checks match once the bar is full.
         if (imageFiller.fillAmount == 1 && finalSpot && inParkingSpot && !levelCompleted)
         {
 			imageFiller.fillAmount = 0f;

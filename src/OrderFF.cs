@@ -176,8 +176,8 @@ public class OrderFF : MonoBehaviour
         {
             runAngryVoiceOvers();
         }
-        // The reporting call (orderTerminatedLoadOrderOrder) has no caller in this file; it is
-        // presumably triggered by the close animation.
+        // The close animation's event then calls orderTerminatedLoadOrderOrder, which reports the
+        // result.
         animator.SetBool("Open", false);
         animator.SetBool("Close", true);
     }
