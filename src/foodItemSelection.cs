@@ -15,15 +15,15 @@ public class foodItemSelection : MonoBehaviour
     public Color DefaultColor, SelectedItem;
 
     [Header("Variables")]
-    int i;
-    int value;
+    int dealsOrdered;
+    int itemIndex;
 
     public void ItemSelected1(int index)
     {
-        if (i < 5)
+        if (dealsOrdered < 5)
         {
             ProductsGame.instance.addDealInFinalOrder(index);
-            i++;
+            dealsOrdered++;
         }
         menuCanvas.SetActive(false);
 
@@ -50,11 +50,11 @@ public class foodItemSelection : MonoBehaviour
     {
         for (int i = 0; i < arrayOfItems.Length; i++)
         {
-            value = Random.Range(0, arrayOfItems.Length);
-            StartCoroutine(oldColor(arrayOfItems[value]));
+            itemIndex = Random.Range(0, arrayOfItems.Length);
+            StartCoroutine(oldColor(arrayOfItems[itemIndex]));
             yield return new WaitForSeconds(0.2f);
         }
-        StartCoroutine(SelectedItemImage(arrayOfItems[value]));
+        StartCoroutine(SelectedItemImage(arrayOfItems[itemIndex]));
     }
 
     IEnumerator oldColor(Image img)
@@ -84,9 +84,9 @@ public class foodItemSelection : MonoBehaviour
         int hasPlayed = PlayerPrefs.GetInt("HasPlayed");
         if (hasPlayed == 0)
         {
-            value = 0;
+            itemIndex = 0;
             PlayerPrefs.SetInt("HasPlayed", 1);
         }
-        ItemSelected1(value);
+        ItemSelected1(itemIndex);
     }
 }
